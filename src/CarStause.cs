@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Car Stause Button 
+/// enum can be Forward \ Stopped \ Backward \ Braking \ Neutral
+/// </summary>
+public enum CarStause{Forward,Stopped,Backward,Braking,Neutral};

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RoadLineScript : MonoBehaviour {
+
+    public bool _IsMainRoad;
+    public int _DirectionMoving;
+}
