@@ -278,7 +278,7 @@ public class ZombieInstance: MonoBehaviour{
 		// hand.
 		transform.rotation=Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(agent.destination - transform.position, transform.up), 7 * Time.deltaTime); //face the player
 		agent.updateRotation=true;
-		player.SendMessage("Damage",transform);
+		player.SendMessage("Damage",damage);
 	}
 	
 	/// <summary>
