@@ -10,7 +10,8 @@ using static SceneKit;
 /// the controller with its canvases, the player with his HUD, the city (doors, houses, stops, cars,
 /// people, police, mission triggers, waypoint markers) and the map.
 /// Layout: player start at the origin inside a traffic loop (x, z -20..20); hospital east (x 40),
-/// pizza west (x -40), gas station south (z -60), house doors in a row at z 50, mission areas and
+/// pizza west (x -40), gas station south (z -60), people walking at z 30 east and west, house doors
+/// in a row at z 50, mission areas and
 /// the zombie zone around them, house interiors far away at x 1000+.
 /// </summary>
 public static class CityScene
@@ -24,6 +25,7 @@ public static class CityScene
 	static GameObject player, city, cityLow, carsRoot, hud, targetRadarPoint;
 	static Transform markers, doorsRoot, houses, mainCamera;
 	static Text speedText;
+	static Transform speedNeedle;
 	static readonly Dictionary<int, Vector3> targets = new Dictionary<int, Vector3>();
 
 	/// <summary>World position of the door for a mission door number in the city row.</summary>
@@ -32,6 +34,10 @@ public static class CityScene
 	public static void Build(bool zombie)
 	{
 		targets.Clear();
+		houseCount = 0;
+		// The player comes first in the scene: his Start runs before the controller's, which then
+		// restores the saved game (briefcase in hand included) and hides him behind the menu.
+		player = Tagged(Obj("MainPlayer", null), "Player");
 		BuildController();
 		BuildCanvases(zombie);
 		BuildCameras();
@@ -160,6 +166,7 @@ public static class CityScene
 		gc.canvasMap.GetComponent<LangMapMenuScript>().cameraMap = mapCam;
 		Obj("WaypointTargetObject", null, new Vector3(0, 6, -8));
 		targetRadarPoint = Obj("TargetRadarPoint", null, Vector3.zero);
+		Add<CameraCarTokenScript>(Obj("CameraCarToken", null));
 	}
 
 	// ---------------- player and HUD ----------------
@@ -181,7 +188,6 @@ public static class CityScene
 
 	static void BuildPlayer()
 	{
-		player = Tagged(Obj("MainPlayer", null), "Player");
 		ps = Add<PlayerScript>(player);
 		ps.animControll = player.AddComponent<Animator>();
 		Capsule(player, 0.4f, 1.8f, new Vector3(0, 0.9f, 0));
@@ -223,7 +229,7 @@ public static class CityScene
 		ps.briefcase = Mesh("Briefcase", hand, new Vector3(0, -0.4f, 0));
 		// The aim search volume: what lies in it while it is shown is a candidate target.
 		ps.bullet = Tagged(Obj("Bullet", player.transform), "BulletPlayer");
-		Box(ps.bullet, new Vector3(14, 3, 24), true, new Vector3(0, 1, 12.5f));
+		Box(ps.bullet, new Vector3(14, 3, 25), true, new Vector3(0, 1, 11.5f));
 		ps.bulletPosition = Obj("BulletPosition", player.transform, new Vector3(0, 1.2f, 0.5f));
 		ps.cameraPoint = Obj("CameraPoint", player.transform, new Vector3(0, 2, -4)).transform;
 		ps.mainCamera = mainCamera.GetComponent<Camera>();
@@ -264,6 +270,7 @@ public static class CityScene
 		ps.missionInfo = Label("Mission", h);
 		ps.carSppedText = Obj("Speed", h);
 		speedText = ps.carSppedText.AddComponent<Text>();
+		speedNeedle = Obj("SpeedNeedle", ps.carSppedText.transform, Vector3.zero, typeof(Image), typeof(RectTransform)).transform;
 		ps.textImageMessageHelp = Obj("HelpMessage", h, Vector3.zero, typeof(Image));
 		Label("Text", ps.textImageMessageHelp.transform);
 		ps._CarFuelSlider = Obj("Fuel", h);
@@ -272,8 +279,8 @@ public static class CityScene
 		ps.gameCanvas = hud.GetComponent<RectTransform>();
 		ps.canvasGameOver = gc.canvasGameOver;
 
-		ArrowScript arrow = Add<ArrowScript>(Obj("Arrow", h));
-		arrow.arrow = Obj("ArrowImage", arrow.transform, Vector3.zero, typeof(Image));
+		ArrowScript arrow = Add<ArrowScript>(mainCamera.gameObject);
+		arrow.arrow = Obj("Arrow", h, Vector3.zero, typeof(Image));
 		arrow.player = mainCamera.gameObject;
 		arrow.target = new[] { targetRadarPoint };
 	}
@@ -301,7 +308,7 @@ public static class CityScene
 		Box(go, size, false);
 	}
 
-	static GameObject roadLine, people, policeGroup, trafficGroup, escapePoints;
+	static GameObject roadLine, people, policeGroup, trafficGroup, zonePolice, escapePoints;
 
 	static void BuildStreets()
 	{
@@ -315,8 +322,13 @@ public static class CityScene
 		Transform roads = Obj("Roads", cityLow.transform).transform;
 		roadLine = Line("RoadLine1", roads, "WayPoint",
 			new Vector3(-20, 0, -20), new Vector3(20, 0, -20), new Vector3(20, 0, 20), new Vector3(-20, 0, 20));
-		roadLine.GetComponentsInChildren<WayPointCarScript>()[2]._IsOnCross = true;
-		roadLine.GetComponentsInChildren<WayPointCarScript>()[2]._TurnDirection = 1;
+		// the corner at its last point is the turn onto the next line: slow before it (P3), turn the
+		// front wheels there (P4), straighten them and speed up again after it (P1)
+		WayPointCarScript[] corner = roadLine.GetComponentsInChildren<WayPointCarScript>();
+		corner[2]._IsLowSpeedBeforeAction = true;
+		corner[3]._IsOnCross = true;
+		corner[3]._TurnDirection = 1;
+		corner[0]._IsOnCross = corner[0]._IsUpSpeed = true;
 	}
 
 	static GameObject Part(string name, Transform parent, bool active)
@@ -381,6 +393,7 @@ public static class CityScene
 		cp.carNavScript = cs;
 		cp.MissionNumber = mission;
 		cp.carSppedText = speedText;
+		if (mission > 0) cp.speedoMeterNeedle_texture = speedNeedle; // the mission cars have a needle speedometer
 		cp.door = Part("Door", drive.transform, false);
 		cs.carMeshDrive = Part("Body", drive.transform, true);
 		cs.carMesh1Drive = Part("BodyDamaged1", drive.transform, false);
@@ -388,6 +401,17 @@ public static class CityScene
 		cs.carFireDrive = Part("Fire", drive.transform, false);
 		if (driver) cs.secondDriver = Driver(drive.transform);
 		return pair;
+	}
+
+	/// <summary>
+	/// A shot's bullet. Its trigger covers the stretch it flies through while it is out (0.2 s),
+	/// since nothing moves it here: 26 ahead (the police shoot from 25) and 10 to each side.
+	/// </summary>
+	static GameObject Bullet(Transform gun)
+	{
+		GameObject b = Tagged(Obj("Bullet", gun, new Vector3(0, 0, 0.3f), typeof(Rigidbody)), "BulletPolice");
+		Box(b, new Vector3(20, 2, 26), true, new Vector3(0, 0, 13));
+		return b;
 	}
 
 	static GameObject PoliceOfficer(string name, Transform parent, Vector3 pos, GameObject line, bool ready)
@@ -404,8 +428,7 @@ public static class CityScene
 		pw.isReadyShoot = ready;
 		pw.lineList = line == null ? new GameObject[0] : new[] { line };
 		pw.pistol = Mesh("Pistol", Obj("HandR", p.transform, new Vector3(0.3f, 1.2f, 0.3f)).transform, Vector3.zero);
-		pw.bullet = Tagged(Obj("Bullet", pw.pistol.transform, new Vector3(0, 0, 0.3f), typeof(Rigidbody)), "BulletPolice");
-		Sphere(pw.bullet, 0.15f, true);
+		pw.bullet = Bullet(pw.pistol.transform);
 		pw.bulletPosition = Obj("BulletPosition", pw.pistol.transform, new Vector3(0, 0, 0.3f));
 		pw.bulletMag = Tagged(Mesh("BulletMag", p.transform, new Vector3(0, 1.2f, 0.4f)), "BulletMag");
 		Box(pw.bulletMag, new Vector3(0.4f, 0.4f, 0.4f), true);
@@ -442,6 +465,16 @@ public static class CityScene
 		}
 		ps.policeCarFirstAdditional = PoliceCar("PoliceCarFirst", new Vector3(-20, 0, -150));
 		ps.policeCarAdditional = new[] { PoliceCar("PoliceCar2", new Vector3(0, 0, -160)), PoliceCar("PoliceCar3", new Vector3(20, 0, -150)) };
+		// The zone's police group (tag PoliceCarZone): the zone switches it on only from 3 stars.
+		zonePolice = Tagged(Obj("Zone1Police", carsRoot.transform), "PoliceCarZone");
+		GameObject zoneCar = PoliceCar("PoliceCarZone1", new Vector3(20, 0, 20));
+		zoneCar.transform.SetParent(zonePolice.transform, true);
+		zoneCar.SetActive(true);
+		zonePolice.SetActive(false);
+		// a police car in the zone's traffic, patrolling north of the house row
+		GameObject patrol = PoliceCar("PoliceCarPatrol", new Vector3(-60, 0, 100));
+		patrol.GetComponent<CarScript>().lineList = new[] { Line("PatrolLine", roads, "WayPoint", new Vector3(-60, 0, 100), new Vector3(60, 0, 100)) };
+		patrol.transform.SetParent(trafficGroup.transform, true);
 
 		HelicopterScript heli = Add<HelicopterScript>(Obj("PoliceHelicopter", cityLow.transform, new Vector3(0, 40, -150)));
 		Audio(heli.gameObject, 2); // shoot, rotor
@@ -469,22 +502,22 @@ public static class CityScene
 		Obj("Body", w.transform, Vector3.zero, typeof(SkinnedMeshRenderer));
 		wp.lineList = new[] { line };
 		wp.isMale = !pistol;
-		wp.bulletMag = Tagged(Mesh("BulletMag", w.transform, new Vector3(-0.5f, 0.1f, 0)), "BulletMag");
-		Box(wp.bulletMag, new Vector3(0.5f, 0.5f, 0.5f), true);
+		wp.bulletMag = Tagged(Mesh("BulletMag", w.transform, new Vector3(-0.4f, 0.1f, 0.6f)), "BulletMag");
+		Box(wp.bulletMag, new Vector3(0.8f, 0.5f, 0.8f), true);
 		wp.bulletsMagCount = 1;
 		if (pistol)
 		{
 			wp.isHavePistol = true;
 			wp.pistol = Mesh("Pistol", Obj("HandR", w.transform, new Vector3(0.3f, 1.2f, 0.3f)).transform, Vector3.zero);
-			wp.bullet = Tagged(Obj("Bullet", wp.pistol.transform, new Vector3(0, 0, 0.3f), typeof(Rigidbody)), "BulletPolice");
-			Sphere(wp.bullet, 0.15f, true);
+			wp.bullet = Bullet(wp.pistol.transform);
+			wp.bullet.SetActive(false); // shown only while a shot is out
 			wp.bulletPosition = Obj("BulletPosition", wp.pistol.transform, new Vector3(0, 0, 0.3f));
-			wp.pistolForTake = Tagged(Mesh("PistolForTake", w.transform, new Vector3(0.5f, 0.1f, 0)), "Pistol");
+			wp.pistolForTake = Tagged(Mesh("PistolForTake", w.transform, new Vector3(0.4f, 0.1f, 0.6f)), "Pistol");
 			Box(wp.pistolForTake, new Vector3(1, 0.5f, 1), true);
 		}
 		else
 		{
-			wp.batForTake = Tagged(Mesh("BatForTake", w.transform, new Vector3(0.5f, 0.1f, 0)), "Bat");
+			wp.batForTake = Tagged(Mesh("BatForTake", w.transform, new Vector3(0.4f, 0.1f, 0.6f)), "Bat");
 			Box(wp.batForTake, new Vector3(1, 0.5f, 1), true);
 		}
 		return wp;
@@ -494,14 +527,20 @@ public static class CityScene
 	{
 		people = Obj("People", cityLow.transform);
 		GameObject line = Line("PeopleLine1", people.transform, "PeopleWayPoint", new Vector3(60, 0, 30), new Vector3(90, 0, 30));
-		Walker("Walker1", new Vector3(60, 0, 30), line, false);
-		Walker("Walker2", new Vector3(90, 0, 30), line, true);
+		WalkinPersonScript w1 = Walker("Walker1", new Vector3(60, 0, 30), line, false);
+		DollarPackScript money = Add<DollarPackScript>(Mesh("WalkerMoney", w1.transform, new Vector3(0, 0.5f, -0.6f)));
+		Box(money.gameObject, Vector3.one, true);
+		money.moneyQuantity = 50;
+		w1.moneyPack = money.gameObject;
+		Walker("Walker3", new Vector3(90, 0, 30), line, false).canFight = false; // runs away instead of fighting
+		GameObject line2 = Line("PeopleLine2", people.transform, "PeopleWayPoint", new Vector3(-60, 0, 30), new Vector3(-90, 0, 30));
+		Walker("Walker2", new Vector3(-60, 0, 30), line2, true);
 
 		policeGroup = Obj("Police", cityLow.transform);
 		GameObject pline = Line("PoliceLine1", policeGroup.transform, "PeopleWayPoint", new Vector3(-60, 0, -100), new Vector3(-30, 0, -100));
 		PoliceOfficer("PoliceOfficer1", policeGroup.transform, new Vector3(-60, 0, -100), pline, false);
 
-		DollarPackScript pack = Add<DollarPackScript>(Mesh("DollarPack", cityLow.transform, new Vector3(-20, 0.5f, -20)));
+		DollarPackScript pack = Add<DollarPackScript>(Mesh("DollarPack", cityLow.transform, new Vector3(-30, 0.5f, 10)));
 		Box(pack.gameObject, Vector3.one, true);
 		pack.moneyQuantity = 100;
 	}
@@ -614,8 +653,7 @@ public static class CityScene
 			ws.isHavePistol = true; ws.isReadyShoot = true;
 			ws.pistol = Mesh("Pistol", hand, Vector3.zero);
 			ws.pistol.AddComponent<Rigidbody>().isKinematic = true;
-			ws.bullet = Tagged(Obj("Bullet", ws.pistol.transform, new Vector3(0, 0, 0.3f), typeof(Rigidbody)), "BulletPolice");
-			Sphere(ws.bullet, 0.15f, true);
+			ws.bullet = Bullet(ws.pistol.transform);
 			ws.bulletPosition = Obj("BulletPosition", ws.pistol.transform, new Vector3(0, 0, 0.3f));
 		}
 		return ws;
@@ -761,10 +799,14 @@ public static class CityScene
 		Box(z, new Vector3(400, 20, 400), true);
 		ZoneEnterScript ze = Add<ZoneEnterScript>(z);
 		ze._zoneNumber = 1;
-		ze._list = new[] { trafficGroup, people };
+		ze._list = new[] { trafficGroup, people, zonePolice };
 		escapePoints = Obj("EscapePoints", city.transform);
 		foreach (Vector3 p in new[] { new Vector3(150, 0, 150), new Vector3(-150, 0, 150), new Vector3(150, 0, -150), new Vector3(-150, 0, -150), new Vector3(0, 0, 180) })
-			Obj("EscapePoint", escapePoints.transform, p);
+		{
+			GameObject e = Tagged(Obj("EscapePoint", escapePoints.transform, p), "PeopleWayPoint");
+			Add<WayPointCarScript>(e)._IsEscapePoint = true;
+			Box(e, new Vector3(2, 3, 2), true, new Vector3(0, 1.5f, 0));
+		}
 		ze.EscapePoints = escapePoints;
 	}
 

@@ -91,6 +91,12 @@ public static class CityPlay
 		Watch(40);
 		Show("the talk is over");
 
+		WalkinPersonScript walker = GameObject.Find("Walker1").GetComponent<WalkinPersonScript>();
+		Fight(walker);
+		Host.Run(1);
+		Show("knocked the walker down");
+		Console.WriteLine($"   picked up what he dropped: bat {PlayerScript._IsGotBat}, pistol ammo {PlayerScript.currentBullets}");
+
 		TakeCar();
 		DriveTo(new Vector3(0, 0, -60), 12);
 		Show("drove into the gas station");
@@ -112,6 +118,32 @@ public static class CityPlay
 
 		gc.ExitApp();
 		Console.WriteLine($"-- Exit: quit={Host.Quitted}, saved: {string.Join(", ", Directory.GetFiles(Application.persistentDataPath).Select(Path.GetFileName))}");
+
+		Relaunch("launched again");
+		gc.SetNextWayPoint(10); // as the first mission car does when it is driven away
+		Host.Step();
+		Show("took the mission car");
+		gc.ExitApp();
+		Relaunch("launched again mid-mission");
+		Console.WriteLine($"   mission car trigger on: {gc.missionCarCollider1.activeSelf}");
+	}
+
+	/// <summary>A new launch on the saved game: the game's statics start over as in a new process, the city loads, then Play.</summary>
+	static void Relaunch(string what)
+	{
+		Host.Reset();
+		Scenes.RegisterAll();
+		GameControllerScript._currentWayPoint = GameControllerScript._currentLang = 0;
+		PlayerScript.currentMoney = PlayerScript._CurrentStar = PlayerScript._WeaponState = 0;
+		PlayerScript.currentBullets = 8; PlayerScript.currentBulletsRifle = 20; PlayerScript.additionalTime = 0;
+		SaveLoad.savedGames.Clear();
+		Load(Scenes.City);
+		Show(what);
+		Console.WriteLine($"   restored: waypoint {GameControllerScript._currentWayPoint}, money {PlayerScript.currentMoney}, pistol ammo {PlayerScript.currentBullets}, " +
+			$"rifle ammo {PlayerScript.currentBulletsRifle}, health {PlayerScript.currentHealth}, play time {PlayerScript.additionalTime:0} s, language {GameControllerScript._currentLang}");
+		gc.SwitchToGameMain();
+		Host.Step();
+		Show("Play");
 	}
 
 	public static void ZombieCity()
@@ -131,7 +163,7 @@ public static class CityPlay
 			for (int f = 0; f < 5; f++)
 			{
 				ZombieScript target = Nearest();
-				if (target != null && Vector3.Distance(target.transform.position, player.transform.position) < 15)
+				if (target != null && Vector3.Distance(target.transform.position, player.transform.position) < 2)
 				{
 					player.transform.LookAt(new Vector3(target.transform.position.x, player.transform.position.y, target.transform.position.z));
 					ps.ShootMachineGun();
@@ -177,6 +209,22 @@ public static class CityPlay
 		Transform cam = gc.mainCamera.transform;
 		cam.position = t.position - t.forward * 6 + new Vector3(0, 3, 0);
 		cam.LookAt(t.position + new Vector3(0, 1.5f, 0));
+	}
+
+	/// <summary>Walks up to a pedestrian and presses the jab button until he is down.</summary>
+	static void Fight(WalkinPersonScript w)
+	{
+		float end = Time.time + 40;
+		while (!w.isDead && Time.time < end)
+		{
+			Vector3 p = w.transform.position, me = player.transform.position;
+			Vector3 to = new Vector3(p.x - me.x, 0, p.z - me.z);
+			if (to.magnitude > 1.2f) { WalkTo(p - to.normalized * 0.9f, 0.5f); continue; }
+			player.transform.rotation = Quaternion.LookRotation(to);
+			ps.StartJabAnimation();
+			Console.WriteLine($"   {Time.time,6:0.00}s jab: walker health {w.currentHealth}, player health {PlayerScript.currentHealth}");
+			Host.Run(1.1f);
+		}
 	}
 
 	/// <summary>Walks up to the traffic car (it stops when it meets the player) and presses the car button.</summary>
@@ -242,6 +290,8 @@ public static class CityPlay
 			gc.canvasHospitalYesNo, gc.canvasPizzaYesNo, gc.canvasGasStationYesNo, gc.canvasMessage, gc.canvasGameOver };
 		foreach (GameObject c in canvases.Where(c => c.activeInHierarchy))
 			Console.WriteLine($"   [{c.name}] " + string.Join(" | ", c.GetComponentsInChildren<Text>().Select(t => t.text)));
+		if (gc.canvasMap.activeInHierarchy)
+			Console.WriteLine($"   map: you at {gc.mapCurrentLocation.transform.position}, mission at {gc.mapAimLocation.transform.position}, camera at {gc.mapCamera.transform.position}");
 		if (!gc.canvasGame.activeInHierarchy) return;
 		string stars = ps.stars.activeInHierarchy ? PlayerScript._CurrentStar + " stars" : "no stars";
 		Console.WriteLine($"   [HUD] mission \"{ps.missionInfo.text}\", {ps.currentMoneyText.text}, clock {ps.currentTimeText.text}, " +

@@ -167,9 +167,9 @@ public class Demo : MonoBehaviour
 					GUILayout.FlexibleSpace ();
 					
 					if (CustomGUI.Joystick (new Rect (178, 25, 72, 93), posRot, out curAxis, "Rotation", null)) {
-						// Vertical stick input pitches and horizontal input yaws, with the sign
-						// flipped so pushing right turns right.
-						curModel.camRot += new Vector3 (curAxis.y, -curAxis.x);
+						// Vertical stick input pitches and horizontal input yaws, so pushing
+						// right turns right.
+						curModel.camRot += new Vector3 (curAxis.y, curAxis.x);
 					}
 					
 					GUILayout.BeginArea (new Rect (50, 128, 200, 100));

@@ -179,11 +179,12 @@ public void LoadGame(){
 		
 		_currentLang = ch._currentLang;
 
-		// Money, rifle ammo, time, stars, weapons and health are restored only when the saved
+		// Money, pistol and rifle ammo, time, stars, weapons and health are restored only when the saved
 		// waypoint is above zero; a waypoint of 0 keeps the values set in Start, including the
 		// weapon flags and ammo set there.
 		_currentWayPoint = ch._levelNumber; if(_currentWayPoint>0){
 		PlayerScript.currentMoney = ch._moneyCount;
+		PlayerScript.currentBullets = ch._bulletCount;
 		PlayerScript.currentBulletsRifle = ch._bulletCountRifle;
 		// Saved _additionalTime already includes Time.time from the moment of saving, so the play
 		// time carried across sessions accumulates here.
@@ -774,8 +775,8 @@ public void LoadGame(){
 ////////////Основная функциональность: Беседа
 		yield return new WaitForSeconds(2.5f);
 //Игрок и его сообщения--------------------
-		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
-		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
+		Text txtMess = canvasMessage.GetComponentsInChildren<Text>(true)[0];
+		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>(true)[1];
 
 
 		txtMess1.text=string.Empty;txtMess.text=string.Empty;
@@ -1789,8 +1790,8 @@ yield return new WaitForSeconds(0.5f);
 ////////////Основная функциональность: Беседа
 		yield return new WaitForSeconds(2.5f);
 //Игрок и его сообщения--------------------
-		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
-		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
+		Text txtMess = canvasMessage.GetComponentsInChildren<Text>(true)[0];
+		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>(true)[1];
 		txtMess1.text=string.Empty;txtMess.text=string.Empty;
 		canvasMessage.SetActive(true);
 		pS.StopAllAudio();
@@ -2212,8 +2213,8 @@ yield return new WaitForSeconds(0.5f);
 ////////////Основная функциональность: Беседа
 		yield return new WaitForSeconds(2.5f);
 //Игрок и его сообщения--------------------
-		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
-		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
+		Text txtMess = canvasMessage.GetComponentsInChildren<Text>(true)[0];
+		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>(true)[1];
 		txtMess1.text=string.Empty;txtMess.text=string.Empty;
 		canvasMessage.SetActive(true);
 		pS.StopAllAudio();
@@ -2507,8 +2508,8 @@ yield return new WaitForSeconds(0.5f);
 ////////////Основная функциональность: Беседа
 		yield return new WaitForSeconds(2.5f);
 //Игрок и его сообщения--------------------
-		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
-		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
+		Text txtMess = canvasMessage.GetComponentsInChildren<Text>(true)[0];
+		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>(true)[1];
 		txtMess1.text=string.Empty;txtMess.text=string.Empty;
 		canvasMessage.SetActive(true);
 		pS.StopAllAudio();
@@ -2799,8 +2800,8 @@ yield return new WaitForSeconds(0.5f);
 ////////////Основная функциональность: Беседа
 		yield return new WaitForSeconds(1.5f);
 //Игрок и его сообщения--------------------
-		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
-		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
+		Text txtMess = canvasMessage.GetComponentsInChildren<Text>(true)[0];
+		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>(true)[1];
 		txtMess1.text=string.Empty;txtMess.text=string.Empty;
 		canvasMessage.SetActive(true);
 		pS.StopAllAudio();

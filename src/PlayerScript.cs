@@ -1173,9 +1173,9 @@ public class PlayerScript : MonoBehaviour
 			}
 			// Hides the civilian driver models of both car objects, so nobody stays visible at the
 			// wheel.
-			if (_CarGangedNav.GetComponentInChildren<DriverScript> () && _CarGangedNav.GetComponentInChildren<DriverScript> ().gameObject) {
+			if (_CarGangedNav.GetComponentInChildren<DriverScript> (true) && _CarGangedNav.GetComponentInChildren<DriverScript> (true).gameObject) {
 				_CarGangedForDrive.GetComponentInChildren<DriverScript> ().gameObject.SetActive( false);
-				_CarGangedNav.GetComponentInChildren<DriverScript> ().gameObject.SetActive (false);
+				_CarGangedNav.GetComponentInChildren<DriverScript> (true).gameObject.SetActive (false);
 			}
 
 			animControll.SetTrigger ("Idle");
@@ -1468,7 +1468,7 @@ public class PlayerScript : MonoBehaviour
 				_CarGangedNav.SetActive (false);
 				// If a driver is sitting inside, the drag-out sequence runs, and it switches the
 				// controls to the car when it ends. An empty car switches at once.
-				if (_CarGangedNav.GetComponentInChildren<DriverScript> () != null && _CarGangedNav.GetComponentInChildren<DriverScript> ().gameObject.activeSelf) {
+				if (_CarGangedNav.GetComponentInChildren<DriverScript> (true) != null && _CarGangedNav.GetComponentInChildren<DriverScript> (true).gameObject.activeSelf) {
 					StartCoroutine (SeatInCarAnimation2 ());
 				} else {
 					SwitchCanvasControlCar (true);
@@ -1595,7 +1595,7 @@ public class PlayerScript : MonoBehaviour
 	public IEnumerator SeatInCarAnimation2 ()
 	{
 		animControll.SetTrigger ("Run");
-		Transform[] listWayP = _CarGangedNav.GetComponentInChildren<CarScript> ().wayPointToSeatCarList;
+		Transform[] listWayP = _CarGangedNav.GetComponentInChildren<CarScript> (true).wayPointToSeatCarList;
 		float distance = 0;
 		float distanceMin = 999999;
 		int nearestTranIndex = 3;
@@ -1665,7 +1665,7 @@ public class PlayerScript : MonoBehaviour
 		// door, drag the driver out and get in.
 		_CarGangedForDrive.GetComponent<CarPlayerScript> ().door.SetActive (true);
 		yield return new WaitForSeconds (0.2f);
-		transform.position = _CarGangedNav.GetComponentInChildren<CarScript> ()._PointExitCar.transform.position;
+		transform.position = _CarGangedNav.GetComponentInChildren<CarScript> (true)._PointExitCar.transform.position;
 		animControll.SetTrigger ("DragFromCar");
 		transform.LookAt (listWayP [2]);
 		_CarGangedForDrive.GetComponentInChildren<DriverScript> ().DragFronCar ();
@@ -2322,8 +2322,8 @@ public class PlayerScript : MonoBehaviour
 		yield return new WaitForSeconds (12f); // leave OFF
 		// Hides the message only if it was not already dismissed by SwitchOffTextImageMessageHelp.
 		if (isTextImageMessageHelpShowen) {
-			textImageMessageHelp.SetActive (false);
 			textImageMessageHelp.GetComponentInChildren<Text> ().text = "";
+			textImageMessageHelp.SetActive (false);
 			isTextImageMessageHelpShowen = false;
 		}
 		yield return null;
@@ -2333,8 +2333,8 @@ public class PlayerScript : MonoBehaviour
 	{
 		// Dismisses the current message early and clears the flag, so the next hint can be shown.
 		if (isTextImageMessageHelpShowen) {
-			textImageMessageHelp.SetActive (false);
 			textImageMessageHelp.GetComponentInChildren<Text> ().text = "";
+			textImageMessageHelp.SetActive (false);
 			isTextImageMessageHelpShowen = false;
 		}
 	}

@@ -447,6 +447,9 @@ public class WalkinPersonScript : MonoBehaviour
 		if (batForTake != null) {
 			batForTake.SetActive (true);
 		}
+		if (moneyPack != null) {
+			moneyPack.SetActive (true);
+		}
 	}
 
 	public IEnumerator RestartFromDead () {

@@ -11,6 +11,8 @@ namespace AppodealAds.Unity.Api
 		public static void initialize(string appKey, int adTypes) => initializedTypes = adTypes;
 		public static void disableLocationPermissionCheck() { }
 		public static bool isLoaded(int adTypes) => false;
-		public static bool show(int adTypes) => false;
+		/// <summary>The ad types passed to show, in order, for the host to read.</summary>
+		public static readonly System.Collections.Generic.List<int> shownTypes = new System.Collections.Generic.List<int>();
+		public static bool show(int adTypes) { shownTypes.Add(adTypes); return false; }
 	}
 }

@@ -214,14 +214,16 @@ namespace UnityEngine
 		{
 			var cols = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
 			var now = new HashSet<(Collider, Collider)>();
+			var bounds = cols.Select(c => c.bounds).ToList(); // once per frame: nothing moves while pairs are found
+			var bodies = cols.Select(c => c.attachedRigidbody).ToList();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
 					Collider a = cols[i], b = cols[j];
 					if (!(a.isTrigger || b.isTrigger) || a.go == b.go) continue;
-					var ra = a.attachedRigidbody;
-					if (ra != null && ra == b.attachedRigidbody) continue;
-					if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
+					var ra = bodies[i];
+					if (ra != null && ra == bodies[j]) continue;
+					if (bounds[i].Intersects(bounds[j])) now.Add((a, b));
 				}
 			foreach (var p in touching.Except(now).ToList())
 			{
