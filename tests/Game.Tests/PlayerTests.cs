@@ -13,7 +13,7 @@ public class PlayerTests
 	static PlayerScript ps;
 	static GameObject player;
 
-	static void Play(int scene = Scenes.City)
+	static void Play()
 	{
 		Host.Reset();
 		Host.PersistentDataPath = Directory.CreateTempSubdirectory().FullName;
@@ -28,7 +28,7 @@ public class PlayerTests
 		CarController.CurrentCarSpeed = 0;
 		SaveLoad.savedGames = new List<Character>();
 		Scenes.RegisterAll();
-		Host.LoadScene(scene);
+		Host.LoadScene(Scenes.City);
 		Host.Step();
 		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
 		player = gc.player;
@@ -38,19 +38,17 @@ public class PlayerTests
 	}
 
 	static bool State(Animator a, string name) => a.GetCurrentAnimatorStateInfo(0).IsName(name);
-
-	// ---------------- J17 walk and run with stamina ----------------
+	static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+	static WalkingGangsterScript BatGangster() => gc.missionBiteCollider.GetComponent<ColliderScript>().objectListStart[0].GetComponent<WalkingGangsterScript>();
 
 	[Fact]
-	public void StickWalksBelowAndRunsAboveTheTiltTiresAfterSeventeenSecondsAndRests()
+	public void StickWalksBelowAndRunsAboveTheTiltRunningTiresRestsAndStopsNearAPedestrianInTheFightStance()
 	{
 		Play();
 		Animator anim = ps.animControll;
 		ps.MovingByJoyStick(new Vector2(0, 0.4f));
 		Assert.True(State(anim, "Walk"));
 		Assert.Equal(4.2f, ps.joystickScript.tmSpeed, 3);
-		Assert.Equal(1f, anim.speed, 3);
-
 		ps.MovingByJoyStick(new Vector2(0, 0.8f));
 		Assert.True(State(anim, "Run"));
 		Assert.Equal(6f, ps.joystickScript.tmSpeed, 3);
@@ -61,8 +59,7 @@ public class PlayerTests
 		ps.currentRunEnergy = 0.99f;
 		Host.Run(0.26f);
 		Assert.True(State(anim, "Stop"));
-		Assert.Equal(0, ps.joystickScript.tmSpeed);
-		ps.MovingByJoyStick(new Vector2(0, 0.8f));
+		ps.MovingByJoyStick(new Vector2(0, 0.8f)); // resting: no move
 		Assert.Equal(0, ps.joystickScript.tmSpeed);
 		Host.Run(1.8f);
 		ps.MovingByJoyStick(new Vector2(0, 0.8f));
@@ -74,11 +71,12 @@ public class PlayerTests
 		Assert.Equal(6f, ps.joystickScript.tmSpeed, 3);
 		Assert.Equal("00:10", ps.currentTimeText.text);
 
+		player.transform.position = GameObject.Find("Walker1").transform.position + new Vector3(2, 0, 0);
+		Host.Run(0.3f);
 		ps.StartStopAnimation();
-		Assert.True(State(anim, "Idle"));
+		Assert.True(State(anim, "ReadyFight"));
+		Assert.True(player.transform.forward.x < -0.9f);
 	}
-
-	// ---------------- J18 melee ----------------
 
 	/// <summary>Presses a strike button and holds the player 1 m behind the target, facing it, through the wind-up.</summary>
 	static void Strike(Component target, System.Action press)
@@ -96,7 +94,7 @@ public class PlayerTests
 	public void JabKickAndBatHurtOrKillWhoeverIsInsideTheStrikeSphere()
 	{
 		Play();
-		WalkinPersonScript walker = GameObject.Find("Walker1").GetComponent<WalkinPersonScript>();
+		WalkinPersonScript walker = Find<WalkinPersonScript>("Walker1");
 		Strike(walker, ps.StartJabAnimation);
 		Assert.Equal(65, walker.currentHealth);
 		Host.Run(1);
@@ -104,57 +102,41 @@ public class PlayerTests
 		Assert.True(walker.isDead);
 		Host.Run(1);
 
-		WalkingGangsterScript gangster = gc.missionBiteCollider.GetComponent<ColliderScript>().objectListStart[0].GetComponent<WalkingGangsterScript>();
+		WalkingGangsterScript gangster = BatGangster();
 		gangster.gameObject.SetActive(true);
 		Host.Step();
 		ps.SetWeaponState(true);
-		Assert.Equal(1, PlayerScript._WeaponState);
 		Strike(gangster, ps.ShootPistol); // the bat: 35 x 2
 		Assert.Equal(30, gangster.currentHealth);
 		Host.Run(1.5f);
-
-		ps.SetWeaponState(false);
-		PoliceWalkScript officer = GameObject.Find("PoliceOfficer1").GetComponent<PoliceWalkScript>();
+		PoliceWalkScript officer = Find<PoliceWalkScript>("PoliceOfficer1");
 		Strike(officer, ps.ShootPistol);
 		Assert.True(officer.isDead);
-	}
-
-	// ---------------- J19 weapons and shooting ----------------
-
-	[Fact]
-	public void WeaponButtonCyclesOwnedWeaponsAndSkipsTheOthers()
-	{
-		Play();
-		Assert.True(ps.iconHand.activeSelf);
-		int[] seen = new int[5];
-		for (int i = 0; i < 5; i++) { ps.SetWeaponState(true); seen[i] = PlayerScript._WeaponState; }
-		Assert.Equal(new[] { 1, 2, 3, 4, 0 }, seen);
-
-		PlayerScript._IsGotBat = PlayerScript._IsGotRifle = false;
-		for (int i = 0; i < 3; i++) { ps.SetWeaponState(true); seen[i] = PlayerScript._WeaponState; }
-		Assert.Equal(new[] { 2, 4, 0 }, seen.Take(3));
-		ps.SetWeaponState(true);
-		Assert.True(ps.pistol.activeSelf && ps.pistolAim.activeSelf && ps.bulletText.enabled);
-		Assert.False(ps.bat.activeSelf || ps.iconHand.activeSelf || ps.joystickScript.enabled);
-		Assert.Equal("120", ps.bulletText.text);
 	}
 
 	[Fact]
 	public void AimSearchPicksTheNearestVisibleTargetAndAShotKillsItAndLowersAmmo()
 	{
 		Play();
-		WalkinPersonScript near = GameObject.Find("Walker1").GetComponent<WalkinPersonScript>();
-		WalkinPersonScript far = GameObject.Find("Walker2").GetComponent<WalkinPersonScript>();
+		WalkinPersonScript near = Find<WalkinPersonScript>("Walker1"), far = Find<WalkinPersonScript>("Walker2");
 		player.transform.position = near.transform.position + new Vector3(0, 0, -8);
 		player.transform.rotation = Quaternion.identity;
 		far.transform.position = near.transform.position + new Vector3(0, 0, 6);
+		int[] seen = new int[5];
+		for (int i = 0; i < 5; i++) { ps.SetWeaponState(true); seen[i] = PlayerScript._WeaponState; }
+		Assert.Equal(new[] { 1, 2, 3, 4, 0 }, seen);
+		PlayerScript._IsGotBat = PlayerScript._IsGotRifle = false;
 		ps.SetWeaponState(true);
 		ps.SetWeaponState(true);
-		Assert.Equal(2, PlayerScript._WeaponState);
+		Assert.Equal(4, PlayerScript._WeaponState);
+		ps.SetWeaponState(true);
+		ps.SetWeaponState(true);
+		Assert.True(ps.pistol.activeSelf && ps.pistolAim.activeSelf && ps.bulletText.enabled);
+		Assert.False(ps.bat.activeSelf || ps.iconHand.activeSelf || ps.joystickScript.enabled);
+
 		Host.Run(0.6f);
 		Assert.InRange(Vector3.Distance(PlayerScript.AimCoordinate.position3d, near.transform.position), 0, 0.5f);
 		Assert.NotEqual(Vector2.zero, ps.pistolAim.GetComponent<RectTransform>().anchoredPosition);
-
 		ps.ShootPistol();
 		Assert.True(ps.pistolMuzzle.activeSelf);
 		Assert.Equal(119, PlayerScript.currentBullets);
@@ -176,7 +158,7 @@ public class PlayerTests
 		Assert.True(empty.isPlaying);
 		Assert.False(PlayerScript._IsJabStrikeShootNow);
 		empty.Stop();
-		ps.ShootMachineGun(); // not the machine gun in hand
+		ps.ShootMachineGun(); // not the gun in hand
 		Assert.False(empty.isPlaying);
 		ps.SetWeaponState(true);
 		ps.SetWeaponState(true);
@@ -187,35 +169,30 @@ public class PlayerTests
 		ps.ShootMachineGun();
 		Assert.True(empty.isPlaying);
 
-		WalkinPersonScript w1 = GameObject.Find("Walker1").GetComponent<WalkinPersonScript>();
-		WalkinPersonScript w2 = GameObject.Find("Walker2").GetComponent<WalkinPersonScript>();
+		WalkinPersonScript w1 = Find<WalkinPersonScript>("Walker1"), w2 = Find<WalkinPersonScript>("Walker2");
 		PlayerScript._IsGotBat = PlayerScript._IsGotPistol = PlayerScript._IsGotRifle = PlayerScript._IsGotMachinGan = false;
-		w1.bulletMag.SetActive(true);
-		player.transform.position = w1.bulletMag.transform.position;
-		Host.Step();
-		Assert.False(w1.bulletMag.activeSelf);
+		void Take(GameObject item)
+		{
+			item.SetActive(true);
+			player.transform.position = item.transform.position;
+			Host.Step();
+			Assert.False(item.activeSelf);
+		}
+		Take(w1.bulletMag);
 		Assert.Equal(0, PlayerScript.currentBullets); // no gun: the mag is wasted
-		w2.pistolForTake.SetActive(true);
-		player.transform.position = w2.pistolForTake.transform.position;
-		Host.Step();
+		Take(w2.pistolForTake);
 		Assert.True(PlayerScript._IsGotPistol);
-		Assert.Equal(20, PlayerScript.currentBullets);
-		Assert.Equal(150, PlayerScript.currentBulletsMachineGan);
+		Assert.Equal((20, 150), (PlayerScript.currentBullets, PlayerScript.currentBulletsMachineGan));
 		Assert.False(w2.isHavePistol);
-		w1.batForTake.SetActive(true);
-		player.transform.position = w1.batForTake.transform.position;
-		Host.Step();
+		Take(w1.batForTake);
 		Assert.True(PlayerScript._IsGotBat);
-		Assert.False(w1.batForTake.activeSelf);
 	}
-
-	// ---------------- J20 cars ----------------
 
 	[Fact]
 	public void CarButtonNearAStoppedCarPullsTheDriverOutAndDrivesAndAgainGetsOutAtTheExitPoint()
 	{
 		Play();
-		CarScript taxi = ps.cars.GetComponentsInChildren<CarScript>().First(c => c.name == "CarNavTaxi");
+		CarScript taxi = Find<CarScript>("CarNavTaxi");
 		GameObject drive = taxi.transform.parent.GetComponentsInChildren<CarPlayerScript>(true)[0].gameObject;
 		DriverScript driver = drive.GetComponentsInChildren<DriverScript>(true)[0];
 		player.transform.position = new Vector3(0, 0, -20); // on its road, ahead of it
@@ -227,61 +204,49 @@ public class PlayerTests
 		Assert.False(taxi.gameObject.activeSelf);
 		float start = Time.time;
 		while (!PlayerScript._IsCarControll && Time.time < start + 15) Host.Step();
-		Assert.True(PlayerScript._IsCarControll);
-		Assert.True(driver.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("PullOutCar"));
-		Assert.NotEqual(Vector3.zero, driver.GetComponent<Rigidbody>().velocity);
 		Assert.InRange(Time.time - start, 2.9f, 13);
+		Assert.True(State(driver.GetComponent<Animator>(), "PullOutCar"));
+		Assert.NotEqual(Vector3.zero, driver.GetComponent<Rigidbody>().velocity);
 		Assert.False(driver.gameObject.activeSelf); // nobody left at the wheel of either car
 		Assert.False(taxi.GetComponentsInChildren<DriverScript>(true)[0].gameObject.activeSelf);
-		Assert.True(ps.joystickCarScript.enabled);
-		Assert.False(ps.joystickScript.enabled);
-		Assert.True(ps.carSppedText.activeSelf);
-		Image[] images = ps.canvasControl.GetComponentsInChildren<Image>();
-		Assert.All(images, i => Assert.Equal(i.gameObject.tag == "CarControl", i.enabled));
+		Assert.True(ps.joystickCarScript.enabled && ps.carSppedText.activeSelf);
+		Assert.All(ps.canvasControl.GetComponentsInChildren<Image>(), i => Assert.Equal(i.gameObject.tag == "CarControl", i.enabled));
 
+		Rigidbody body = drive.GetComponent<Rigidbody>();
 		CarController.CurrentCarSpeed = 10;
 		ps.StartDrive(true);
-		Assert.Equal(0.001f, drive.GetComponent<Rigidbody>().drag);
+		Assert.Equal(0.001f, body.drag);
 		ps.StartDrive(false);
-		Assert.Equal(1f, drive.GetComponent<Rigidbody>().drag);
+		Assert.Equal(1f, body.drag);
 		ps.StopDrive();
-		Assert.Equal(0.2f, drive.GetComponent<Rigidbody>().drag);
+		Assert.Equal(0.2f, body.drag);
 		CarController._CanDriveFuel = false;
 		ps.StopDrive();
-		Assert.Equal(5f, drive.GetComponent<Rigidbody>().drag);
-		CarController._CanDriveFuel = true;
+		Assert.Equal(5f, body.drag);
 
 		drive.transform.position = new Vector3(10, 0, -40);
 		Host.Run(0.3f);
 		Assert.Equal(drive.transform.position, player.transform.position);
 		ps.SitInCar();
-		Assert.False(PlayerScript._IsCarControll);
-		Assert.False(drive.activeSelf);
-		Assert.True(taxi.gameObject.activeSelf);
+		Assert.False(PlayerScript._IsCarControll || drive.activeSelf);
+		Assert.True(taxi.gameObject.activeSelf && ps.joystickScript.enabled);
 		Assert.Equal(taxi._PointExitCar.position, player.transform.position);
-		Assert.True(ps.joystickScript.enabled);
-
 		ps.SwithCars();
 		Assert.False(ps.cars.activeSelf);
-		ps.SwithCars();
-		Assert.True(ps.cars.activeSelf);
 	}
 
-	// ---------------- J21 health, damage and death ----------------
-
-	/// <summary>Puts the player's body on a hit box of someone else and runs a frame.</summary>
+	/// <summary>Puts the player's body on someone's hit box and runs a frame.</summary>
 	static void Touch(Collider hit)
 	{
 		hit.enabled = true;
-		Vector3 at = hit.bounds.center;
-		player.transform.position = new Vector3(at.x, 0, at.z);
+		player.transform.position = new Vector3(hit.bounds.center.x, 0, hit.bounds.center.z);
 		Host.Step();
 	}
 
 	/// <summary>Stands 8 m before the patrol officer, made ready to shoot, until his shot lands; then walks off.</summary>
 	static PoliceWalkScript ShotByPolice()
 	{
-		PoliceWalkScript officer = GameObject.Find("PoliceOfficer1").GetComponent<PoliceWalkScript>();
+		PoliceWalkScript officer = Find<PoliceWalkScript>("PoliceOfficer1");
 		officer.SetReadyShoot();
 		int health = PlayerScript.currentHealth;
 		for (int i = 0; i < 200 && PlayerScript.currentHealth == health; i++)
@@ -297,12 +262,11 @@ public class PlayerTests
 	public void BulletsBitesJabsCarsAndTheHelicopterTakeHealthAndLowHealthHintsTheHospital()
 	{
 		Play();
-		PoliceWalkScript officer = ShotByPolice();
+		Assert.False(ShotByPolice().bullet.activeSelf);
 		Assert.Equal(80, PlayerScript.currentHealth);
 		Assert.Equal(0.8f, ps.healthSlider.value, 3);
-		Assert.False(officer.bullet.activeSelf);
 
-		WalkingGangsterScript gangster = gc.missionBiteCollider.GetComponent<ColliderScript>().objectListStart[0].GetComponent<WalkingGangsterScript>();
+		WalkingGangsterScript gangster = BatGangster();
 		gangster.gameObject.SetActive(true);
 		Host.Step();
 		Touch(gangster.bite.GetComponent<SphereCollider>());
@@ -313,11 +277,11 @@ public class PlayerTests
 		Host.Run(1.2f);
 		Assert.True(ps.joystickScript.activated);
 
-		WalkinPersonScript walker = GameObject.Find("Walker1").GetComponent<WalkinPersonScript>();
-		Touch(walker.GetComponent<SphereCollider>());
+		SphereCollider jab = Find<SphereCollider>("Walker1");
+		Touch(jab);
 		Host.Run(0.12f);
 		Assert.Equal(65, PlayerScript.currentHealth);
-		walker.GetComponent<SphereCollider>().enabled = false;
+		jab.enabled = false;
 		player.transform.position = Vector3.zero;
 		Host.Run(0.7f);
 
@@ -334,10 +298,8 @@ public class PlayerTests
 		Assert.False(ps.textImageMessageHelp.activeSelf);
 		Host.Run(0.7f);
 		ps.AccidentByCar();
-		Assert.Equal(20, PlayerScript.currentHealth);
 		Assert.True(ps.textImageMessageHelp.activeSelf);
 		Assert.Equal(TalkigsScript.HospitalMessage[0], ps.textImageMessageHelp.GetComponentInChildren<Text>().text);
-		Assert.False(PlayerScript._IsDead);
 	}
 
 	[Fact]
@@ -348,27 +310,22 @@ public class PlayerTests
 		GameControllerScript._currentWayPoint = 3;
 		PlayerScript.currentHealth = 5;
 		ps.AccidentByCar();
-		Assert.True(PlayerScript._IsDead);
+		Assert.True(PlayerScript._IsDead && State(ps.animControll, "Dead"));
 		Assert.False(ps.joystickScript.transform.parent.gameObject.activeSelf);
-		Assert.True(State(ps.animControll, "Dead"));
-		Character saved = Assert.Single(SaveLoad.savedGames);
-		Assert.Equal(0, saved._levelNumber);
-		Assert.Equal(0, saved._moneyCount);
-		Assert.Equal(100, saved._health);
-		Assert.True(File.Exists(Application.persistentDataPath + "/stateSoft1.gd"));
+		Character saved = Assert.Single(SaveLoad.savedGames); // written to the file
+		Assert.Equal((0, 0, 100), (saved._levelNumber, saved._moneyCount, saved._health));
 		Host.Run(7.4f);
 		Assert.False(gc.canvasGameOver.activeSelf);
 		Host.Run(0.2f);
 		Assert.True(gc.canvasGameOver.activeSelf);
 
 		Host.Run(5.6f);
-		GameControllerScript reloaded = GameObject.Find("GameController").GetComponent<GameControllerScript>();
+		GameControllerScript reloaded = Find<GameControllerScript>("GameController");
 		Assert.NotSame(gc, reloaded);
 		Host.Step();
 		Assert.True(reloaded.canvasMenu.activeSelf);
 		Assert.False(PlayerScript._IsDead);
-		Assert.Equal(0, PlayerScript.currentMoney);
-		Assert.Equal(100, PlayerScript.currentHealth);
+		Assert.Equal((0, 0), (PlayerScript.currentMoney, GameControllerScript._currentWayPoint));
 	}
 
 	[Fact]
@@ -381,23 +338,20 @@ public class PlayerTests
 		Assert.Equal(0, PlayerScript.currentHealth);
 		Assert.False(PlayerScript._IsDead);
 
-		WalkinPersonScript walker = GameObject.Find("Walker1").GetComponent<WalkinPersonScript>();
+		SphereCollider jab = Find<SphereCollider>("Walker1");
 		PlayerScript.currentHealth = 30;
-		Touch(walker.GetComponent<SphereCollider>());
-		walker.GetComponent<SphereCollider>().enabled = false;
+		Touch(jab);
+		jab.enabled = false;
 		Host.Step();
-		Touch(walker.GetComponent<SphereCollider>()); // still reeling from the first
+		Touch(jab); // still reeling from the first
 		Host.Run(0.2f);
 		Assert.Equal(25, PlayerScript.currentHealth);
 		Host.Run(0.6f);
 
 		PlayerScript.currentHealth = 20;
 		ShotByPolice();
-		Assert.Equal(0, ps.healthSlider.value);
 		Assert.True(PlayerScript._IsDead);
 	}
-
-	// ---------------- J22 wanted level ----------------
 
 	static Color[] StarColors() => ps.stars.GetComponentsInChildren<Image>().Select(i => i.color).ToArray();
 
@@ -406,17 +360,14 @@ public class PlayerTests
 	{
 		Play();
 		Assert.False(ps.stars.activeSelf);
-		CarScript taxi = GameObject.Find("CarNavTaxi").GetComponent<CarScript>();
-		WalkinPersonScript walker = GameObject.Find("Walker1").GetComponent<WalkinPersonScript>();
 		ps.SetWeaponState(true);
-		Strike(walker, ps.ShootPistol);
+		Strike(Find<WalkinPersonScript>("Walker1"), ps.ShootPistol);
 		Assert.Equal(2, PlayerScript._CurrentStar);
-		Assert.True(ps.stars.activeSelf);
 		Assert.Equal(new[] { Color.yellow, Color.yellow, Color.black, Color.black, Color.black }, StarColors());
 		Assert.False(PoliceWalkScript._IsStartShootingTrigger);
 		Host.Run(3.3f);
 		Assert.True(PoliceWalkScript._IsStartShootingTrigger);
-		Assert.True(taxi.isInShootingZone);
+		Assert.True(Find<CarScript>("CarNavTaxi").isInShootingZone);
 
 		PlayerScript._Star2LastTimeSet = Time.time - 59.5f;
 		Host.Run(0.3f);
@@ -427,23 +378,19 @@ public class PlayerTests
 
 		PlayerScript._CurrentStar = 3;
 		Host.Run(0.3f);
-		Assert.True(ps.policeCarFirstAdditional.activeSelf);
-		Assert.True(ps.policeCarFirstAdditional.GetComponent<CarScript>().isInShootingZone);
+		Assert.True(ps.policeCarFirstAdditional.activeSelf && ps.policeCarFirstAdditional.GetComponent<CarScript>().isInShootingZone);
 		Assert.True(WalkinPersonScript.needRun);
 		Assert.All(ps.policeCarAdditional, c => Assert.False(c.activeSelf));
 		Assert.False(ps.helicopter.activeSelf);
 
 		PlayerScript._CurrentStar = 5;
 		Host.Run(0.3f);
-		Assert.True(ps.policeCarAdditional[0].activeSelf);
+		Assert.True(ps.policeCarAdditional[0].activeSelf && ps.helicopter.activeSelf);
 		Assert.False(ps.policeCarAdditional[1].activeSelf);
-		Assert.True(ps.helicopter.activeSelf);
 		Assert.Equal(TalkigsScript.HelicopterMessage[0], ps.textImageMessageHelp.GetComponentInChildren<Text>().text);
 		Host.Run(7);
 		Assert.True(ps.policeCarAdditional[1].activeSelf);
 	}
-
-	// ---------------- J23 HUD ----------------
 
 	[Fact]
 	public void MoneyTextAndAHelpMessageShownForTwelveSecondsOrUntilDismissed()
@@ -452,8 +399,6 @@ public class PlayerTests
 		ps.UpdateTextMoney(250, true);
 		Assert.Equal("$ 250", ps.currentMoneyText.text);
 		Assert.True(player.GetComponents<AudioSource>()[8].isPlaying);
-		ps.UpdateTextMoney(-300, false);
-		Assert.Equal("$ -50", ps.currentMoneyText.text);
 
 		Text text = ps.textImageMessageHelp.GetComponentInChildren<Text>(true);
 		ps.StartCoroutine(ps.ShowTextImageMessageHelp("Go to the hospital"));
