@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,19 +13,9 @@ public class MenuAndSaveTests
 	/// <summary>Starts the app afresh (statics as a new process has them) and loads the city; keepSave: same data folder.</summary>
 	static void Launch(bool keepSave = false)
 	{
-		Host.Reset();
-		if (!keepSave) Host.PersistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		GameControllerScript._currentWayPoint = GameControllerScript._currentLang = 0;
-		PlayerScript.currentMoney = PlayerScript._CurrentStar = PlayerScript._WeaponState = 0;
-		PlayerScript.currentBullets = 8; PlayerScript.currentBulletsRifle = 20; PlayerScript.currentHealth = 100;
-		PlayerScript.additionalTime = 0;
-		PlayerScript._IsDead = PlayerScript._IsCarControll = PlayerScript._IsJabStrikeShootNow = PlayerScript._IsBriefCaseInHand = false;
-		SaveLoad.savedGames = new List<Character>();
-		Scenes.RegisterAll();
-		Host.LoadScene(Scenes.City);
-		Host.Step();
-		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-		ps = gc.player.GetComponent<PlayerScript>();
+		NewRun.Reset(keepSave);
+		NewRun.Load(Scenes.City);
+		gc = NewRun.gc; ps = NewRun.ps;
 	}
 
 	/// <summary>Saves the given waypoint and language as the game does, then starts a new session on that save.</summary>

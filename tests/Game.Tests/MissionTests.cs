@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -16,18 +15,9 @@ public class MissionTests
 
 	static void LoadCity(int lang = 0)
 	{
-		Host.Reset();
-		Host.PersistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		PlayerScript._IsDead = PlayerScript._IsCarControll = PlayerScript._IsJabStrikeShootNow = PlayerScript._IsBriefCaseInHand = false;
-		PlayerScript._WeaponState = PlayerScript._CurrentStar = PlayerScript.currentMoney = GameControllerScript._currentWayPoint = 0;
-		PlayerScript.currentHealth = 100;
-		SaveLoad.savedGames = new List<Character>();
-		Scenes.RegisterAll();
-		Host.LoadScene(Scenes.City);
-		Host.Step();
-		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-		player = gc.player;
-		ps = player.GetComponent<PlayerScript>();
+		NewRun.Reset();
+		NewRun.Load(Scenes.City);
+		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
 		gc.SetCurrentLang(lang);
 		gc.SwitchToGameMain();
 		Host.Run(0.5f);

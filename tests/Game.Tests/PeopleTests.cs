@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,23 +11,10 @@ public class PeopleTests
 
 	static void LoadCity(int wayPoint = 1)
 	{
-		Host.Reset();
-		Host.PersistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		PlayerScript._IsDead = PlayerScript._IsCarControll = PlayerScript._IsJabStrikeShootNow = false;
-		PlayerScript._IsGotBat = PlayerScript._IsGotPistol = PlayerScript._IsGotRifle = PlayerScript._IsGotMachinGan = false;
-		PlayerScript._WeaponState = PlayerScript._CurrentStar = PlayerScript.currentMoney = 0;
-		PlayerScript._HandStrikePowerMulty = 1;
-		PlayerScript.currentHealth = 100;
+		NewRun.Reset();
 		GameControllerScript._currentWayPoint = wayPoint;
-		WalkinPersonScript.needRun = PoliceWalkScript._IsStartCatch = false;
-		WalkinPersonScript._CountStrikedByHandMan = 0;
-		SaveLoad.savedGames = new List<Character>();
-		Scenes.RegisterAll();
-		Host.LoadScene(Scenes.City);
-		Host.Step();
-		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-		ps = gc.player.GetComponent<PlayerScript>();
-		player = gc.player;
+		NewRun.Load(Scenes.City);
+		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
 		gc.SwitchToGameMain();
 		Host.Step();
 	}

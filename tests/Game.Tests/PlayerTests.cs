@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,24 +13,9 @@ public class PlayerTests
 
 	static void Play()
 	{
-		Host.Reset();
-		Host.PersistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		PlayerScript.currentHealth = 100;
-		PlayerScript.currentMoney = 0;
-		PlayerScript.additionalTime = PlayerScript._Star2LastTimeSet = PlayerScript.lastTimeCrime = 0;
-		PlayerScript._WeaponState = PlayerScript._CurrentStar = GameControllerScript._currentWayPoint = GameControllerScript._currentLang = 0;
-		PlayerScript._IsDead = PlayerScript._IsCarControll = PlayerScript._IsJabStrikeShootNow = PlayerScript._IsFindingAimForShoot = false;
-		PlayerScript._IsTightToRun = PlayerScript._IsPoliceSuround = false;
-		WalkinPersonScript.needRun = PoliceWalkScript._IsStartCatch = PoliceWalkScript._IsStartShootingTrigger = false;
-		CarController._CanDriveFuel = true;
-		CarController.CurrentCarSpeed = 0;
-		SaveLoad.savedGames = new List<Character>();
-		Scenes.RegisterAll();
-		Host.LoadScene(Scenes.City);
-		Host.Step();
-		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-		player = gc.player;
-		ps = player.GetComponent<PlayerScript>();
+		NewRun.Reset();
+		NewRun.Load(Scenes.City);
+		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
 		gc.SwitchToGameMain();
 		Host.Run(0.5f);
 	}

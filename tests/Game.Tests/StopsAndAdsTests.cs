@@ -1,4 +1,3 @@
-using System.IO;
 using AppodealAds.Unity.Api;
 using UnityEngine;
 using Xunit;
@@ -13,18 +12,10 @@ public class StopsAndAdsTests
 	/// <summary>Loads the city with a fresh save folder, presses Play and sets the language.</summary>
 	static void Play(int lang, float playedBefore = 0)
 	{
-		Host.Reset();
-		Host.PersistentDataPath = Directory.CreateTempSubdirectory("stops").FullName;
-		Scenes.RegisterAll();
-		PlayerScript._IsCarControll = false;
-		PlayerScript._CurrentStar = 0;
+		NewRun.Reset();
 		PlayerScript.additionalTime = playedBefore;
-		Appodeal.initializedTypes = 0;
-		Host.LoadScene(Scenes.City);
-		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-		player = gc.player;
-		ps = player.GetComponent<PlayerScript>();
-		Host.Step();
+		NewRun.Load(Scenes.City);
+		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
 		gc.SwitchToGameMain();
 		gc.SetCurrentLang(lang);
 		Host.Step();

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
@@ -14,21 +12,9 @@ public class VehicleTests
 
 	static void LoadCity()
 	{
-		Host.Reset();
-		Host.PersistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		PlayerScript._IsDead = PlayerScript._IsCarControll = PlayerScript._IsJabStrikeShootNow = PlayerScript._IsFindingAimForShoot = false;
-		PlayerScript._WeaponState = PlayerScript._CurrentStar = GameControllerScript._currentWayPoint = GameControllerScript._currentLang = 0;
-		PlayerScript.currentHealth = 100;
-		CarController._CanDriveFuel = true;
-		CarPlayerScript.MissionCarHealth = 0;
-		CameraCarTokenScript.tokenTransform = null;
-		SaveLoad.savedGames = new List<Character>();
-		Scenes.RegisterAll();
-		Host.LoadScene(Scenes.City);
-		Host.Step();
-		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-		player = gc.player;
-		ps = player.GetComponent<PlayerScript>();
+		NewRun.Reset();
+		NewRun.Load(Scenes.City);
+		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
 		gc.SwitchToGameMain();
 		Host.Run(0.5f);
 	}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,18 +12,9 @@ public class ZombieTests
 
 	static ZombieScript[] LoadZombieCity()
 	{
-		Host.Reset();
-		Host.PersistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		PlayerScript._IsDead = PlayerScript._IsCarControll = PlayerScript._IsJabStrikeShootNow = false;
-		PlayerScript._WeaponState = PlayerScript._CurrentStar = GameControllerScript._currentWayPoint = 0;
-		PlayerScript.currentHealth = 100;
-		SaveLoad.savedGames = new List<Character>();
-		ZombieScript._CurrentZombieCount = ZombieZoneScript._ZombieKilledInZoneCount = 0;
-		Scenes.RegisterAll();
-		Host.LoadScene(Scenes.ZombieCity);
-		Host.Step();
-		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-		ps = gc.player.GetComponent<PlayerScript>();
+		NewRun.Reset();
+		NewRun.Load(Scenes.ZombieCity);
+		gc = NewRun.gc; ps = NewRun.ps;
 		gc.SwitchToGameMain();
 		Host.Run(0.5f);
 		return gc._zomb.GetComponentsInChildren<ZombieScript>(true);
