@@ -24,9 +24,7 @@ namespace UnityEngine
 		public static void Destroy(Object o) => Host.Destroy(o, 0);
 		public static void Destroy(Object o, float t) => Host.Destroy(o, t);
 		public static T Instantiate<T>(T original) where T : Object => (T)Host.Instantiate(original, null, null);
-		public static Object Instantiate(Object original) => Host.Instantiate(original, null, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Host.Instantiate(original, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Instantiate(original, position, rotation);
 	}
 
 	public class GameObject : Object
@@ -148,8 +146,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Host.coroutines.ForEach(c => { if (c.owner == this) c.done = true; });
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public sealed class Coroutine
@@ -178,15 +174,11 @@ namespace UnityEngine
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 
 	public static class Debug
 	{
 		public static void Log(object message) => Host.Log?.Invoke(message?.ToString());
 		public static void LogError(object message) => Host.Log?.Invoke("Error: " + message);
-		public static void LogWarning(object message) => Host.Log?.Invoke("Warning: " + message);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -212,7 +204,6 @@ namespace UnityEngine
 				Host.ActivationChanged(before ? sub : new List<GameObject>(), before ? new List<GameObject>() : sub.Where(g => g.activeInHierarchy).ToList());
 			}
 		}
-		public Transform root => _parent == null ? this : _parent.root;
 		public int childCount => children.Count(c => !c.destroyed);
 		public Transform GetChild(int i) => children.Where(c => !c.destroyed).ElementAt(i);
 		public Transform Find(string n)
@@ -238,7 +229,6 @@ namespace UnityEngine
 			set => localRotation = _parent == null ? value : _parent.rotation.inverse * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;
@@ -258,6 +248,5 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		public void Translate(Vector3 translation) => position += rotation * translation;
 	}
 }

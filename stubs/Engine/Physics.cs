@@ -73,7 +73,6 @@ namespace UnityEngine
 		internal override Vector3 LocalSize => new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2);
 		internal override Vector3 LocalCenter => center;
 	}
-	public class MeshCollider : Collider { }
 	public class CharacterController : CapsuleCollider
 	{
 		public CollisionFlags Move(Vector3 motion)
@@ -82,7 +81,6 @@ namespace UnityEngine
 			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 			return CollisionFlags.None;
 		}
-		public bool isGrounded => true;
 		public Vector3 velocity { get; private set; }
 	}
 	public enum CollisionFlags { None = 0 }
@@ -102,7 +100,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
 		public float drag { get; set; }
 		public float mass { get; set; } = 1;
 		public bool isKinematic { get; set; }
@@ -117,7 +114,6 @@ namespace UnityEngine
 		}
 		public void AddForceAtPosition(Vector3 force, Vector3 position) => AddForce(force, ForceMode.Force);
 		public void MoveRotation(Quaternion rot) => transform.rotation = rot;
-		public void MovePosition(Vector3 pos) => transform.position = pos;
 	}
 
 	public struct RaycastHit
@@ -128,12 +124,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public Transform transform => collider?.transform;
 		public Rigidbody rigidbody => collider?.attachedRigidbody;
-	}
-
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 	}
 
 	public struct LayerMask
@@ -152,11 +142,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(origin, direction, out hit, float.MaxValue, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(origin, direction, out _, maxDistance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => Raycast(origin, direction, out _, maxDistance, layerMask);
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray.origin, ray.direction, out hit, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
 		{
 			hit = default;
@@ -174,8 +160,6 @@ namespace UnityEngine
 			}
 			return hit.collider != null;
 		}
-		public static bool Linecast(Vector3 start, Vector3 end) => Linecast(start, end, out _, DefaultRaycastLayers);
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) => Linecast(start, end, out _, layerMask);
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) => Linecast(start, end, out hit, DefaultRaycastLayers);
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask) => Raycast(start, end - start, out hit, Vector3.Distance(start, end), layerMask);
 	}

@@ -22,7 +22,6 @@ namespace UnityEngine
 	}
 	public class Material : Object { public Color color { get; set; } = Color.white; }
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class RenderTexture : Texture { }
 	public class Sprite : Object { }
 	public class AudioClip : Object { public float length { get; set; } }
@@ -45,7 +44,6 @@ namespace UnityEngine
 			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		}
 	}
-	public class Light : Behaviour { }
 
 	public class AudioSource : Behaviour
 	{
@@ -56,7 +54,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class ParticleSystem : Component
@@ -81,14 +78,12 @@ namespace UnityEngine
 		public float speed { get; set; } = 1;
 		internal override void Cloned() => parameters = new Dictionary<string, object>(parameters);
 		public void SetTrigger(string name) { parameters[name] = true; Play(name); }
-		public void ResetTrigger(string name) => parameters.Remove(name);
 		public void Play(string stateName) { state = stateName; enteredAt = Time.time; }
 		public void SetBool(string name, bool value) => parameters[name] = value;
 		public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
 		public void SetFloat(string name, float value) => parameters[name] = value;
 		public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0;
 		public void SetInteger(string name, int value) => parameters[name] = value;
-		public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) =>
 			new AnimatorStateInfo { state = state, normalizedTime = (Time.time - enteredAt) * speed };
 		public bool IsInTransition(int layer) => false;
@@ -101,7 +96,6 @@ namespace UnityEngine
 	{
 		public string playing;
 		public bool isPlaying => playing != null;
-		public bool Play() { playing = ""; return true; }
 		public bool Play(string name) { playing = name; return true; }
 		public void Stop() => playing = null;
 	}
@@ -125,7 +119,6 @@ namespace UnityEngine
 		static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 		public void Stop() => isStopped = true;
 		public void Resume() => isStopped = false;
-		public void ResetPath() => hasPath = false;
 		void Update()
 		{
 			velocity = Vector3.zero;

@@ -58,7 +58,6 @@ namespace UnityEngine
 		public delegate void WindowFunction(int id);
 		internal static void BeginFrame() { }
 		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Box(Rect position, string text) { }
 		public static bool Button(Rect position, string text) => Host.TakeGUI(text, false);
 		public static float HorizontalSlider(Rect position, float value, float left, float right) => Host.TakeGUI(FormattableString.Invariant($"{left}..{right}@{position.x},{position.y}"), value);
