@@ -47,4 +47,12 @@ static class NewRun
 		gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
 		ps = gc.player.GetComponent<PlayerScript>();
 	}
+
+	/// <summary>Loads a city scene and presses "Play".</summary>
+	public static void Play(int scene)
+	{
+		Load(scene);
+		gc.SwitchToGameMain();
+		Host.Run(0.5f);
+	}
 }

@@ -14,10 +14,8 @@ public class PlayerTests
 	static void Play()
 	{
 		NewRun.Reset();
-		NewRun.Load(Scenes.City);
+		NewRun.Play(Scenes.City);
 		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
-		gc.SwitchToGameMain();
-		Host.Run(0.5f);
 	}
 
 	static bool State(Animator a, string name) => a.GetCurrentAnimatorStateInfo(0).IsName(name);

@@ -13,10 +13,8 @@ public class VehicleTests
 	static void LoadCity()
 	{
 		NewRun.Reset();
-		NewRun.Load(Scenes.City);
+		NewRun.Play(Scenes.City);
 		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
-		gc.SwitchToGameMain();
-		Host.Run(0.5f);
 	}
 
 	/// <summary>A car switched on by its mission (pair), touched on foot and taken with the car button.</summary>

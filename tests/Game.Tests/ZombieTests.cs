@@ -13,10 +13,8 @@ public class ZombieTests
 	static ZombieScript[] LoadZombieCity()
 	{
 		NewRun.Reset();
-		NewRun.Load(Scenes.ZombieCity);
+		NewRun.Play(Scenes.ZombieCity);
 		gc = NewRun.gc; ps = NewRun.ps;
-		gc.SwitchToGameMain();
-		Host.Run(0.5f);
 		return gc._zomb.GetComponentsInChildren<ZombieScript>(true);
 	}
 
