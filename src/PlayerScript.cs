@@ -733,6 +733,7 @@ public class PlayerScript : MonoBehaviour
 		joystickScript.activated = true;
 		isJabbing = true;
 		_IsJabStrikeShootNow = true;
+		_HandStrikePowerMulty = 1;
 		joystickScript.tmSpeed = 0;
 		_IsHeadStrike = true;
 		animControll.SetTrigger ("BiteStrike");

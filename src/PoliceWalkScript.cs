@@ -324,7 +324,7 @@ public class PoliceWalkScript : MonoBehaviour
     public IEnumerator TakeDamageFromJab()
     {
         isByDamage = true;
-        isReadyShoot = true;
+        SetReadyShoot();
 
         nav.Stop();
         bloodParticleSystem.Play();

@@ -193,7 +193,7 @@ public class WalkingGangsterScript : MonoBehaviour {
         }
 
         // check if JabStrikeShootNow && delay 50 msec && just aimed then set dead gangster && JabStrikeShootNow = false
-        if (!isDead && time1 + 0.05f< Time.time && PlayerScript._IsJabStrikeShootNow && PlayerScript.AimCoordinate.position3d==lastAimCoordinate.position3d 
+        if (!isDead && time1 + 0.05f< Time.time && PlayerScript._WeaponState > 1 && PlayerScript._IsJabStrikeShootNow && PlayerScript.AimCoordinate.position3d==lastAimCoordinate.position3d 
             && PlayerScript.AimCoordinate.distance>0)
         {
             PlayerScript._IsJabStrikeShootNow = false;
@@ -513,7 +513,7 @@ public class WalkingGangsterScript : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
     {
         // MULTI SHOOTING: if (FindingAimForShoot) add aim object
-        if ((PlayerScript._IsFindingAimForShoot || PlayerScript._IsJabStrikeShootNow) && !isDead && 
+        if (PlayerScript._IsFindingAimForShoot && !isDead && 
             other.gameObject.tag == "BulletPlayer")
         {
             if (this.GetComponentInChildren<Renderer>().isVisible)

@@ -207,8 +207,8 @@ public class PeopleTests
 	{
 		LoadCity();
 		PoliceWalkScript p = Find<PoliceWalkScript>("PoliceOfficer1");
-		Host.Step();
-		p.SetReadyShoot();
+		Punch(p, () => p.isReadyShoot); // a jab readies him
+		Assert.True(p.pistol.activeSelf);
 		// the house row (z 53..61) between them, 23 apart
 		p.transform.position = new Vector3(0, 0, 74);
 		p.transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1)); // facing the player

@@ -87,12 +87,31 @@ public class PlayerTests
 		gangster.gameObject.SetActive(true);
 		Host.Step();
 		ps.SetWeaponState(true);
+		WalkinPersonScript walker2 = Find<WalkinPersonScript>("Walker2");
+		Strike(walker2, ps.ShootPistol); // the bat after a kick: 35 x 2, not x 3 again
+		Assert.Equal(30, walker2.currentHealth);
+		Host.Run(1.5f);
 		Strike(gangster, ps.ShootPistol); // the bat: 35 x 2
 		Assert.Equal(30, gangster.currentHealth);
 		Host.Run(1.5f);
 		PoliceWalkScript officer = Find<PoliceWalkScript>("PoliceOfficer1");
 		Strike(officer, ps.ShootPistol);
 		Assert.True(officer.isDead);
+		Host.Run(1.5f);
+
+		// aimed at the gangster with the pistol, then fists: a kick into the air 30 m away kills no one
+		ps.SetWeaponState(true);
+		Assert.Equal(2, PlayerScript._WeaponState);
+		player.transform.position = gangster.transform.position + new Vector3(0, 0, -8);
+		player.transform.rotation = Quaternion.identity;
+		Host.Run(0.6f);
+		Assert.InRange(Vector3.Distance(PlayerScript.AimCoordinate.position3d, gangster.transform.position), 0, 0.5f);
+		for (int i = 0; i < 3; i++) ps.SetWeaponState(true);
+		Assert.Equal(0, PlayerScript._WeaponState);
+		player.transform.position = gangster.transform.position + new Vector3(0, 0, -30);
+		ps.StartKickAnimation();
+		Host.Run(1);
+		Assert.False(gangster.isDead);
 	}
 
 	[Fact]
@@ -125,6 +144,17 @@ public class PlayerTests
 		Assert.True(near.isDead);
 		Assert.False(far.isDead);
 		Assert.Equal("119", ps.bulletText.text);
+
+		// a gangster walking up: the shot's volume does not move his aim point, so it kills him
+		WalkingGangsterScript gangster = BatGangster();
+		gangster.gameObject.SetActive(true);
+		player.transform.position = gangster.transform.position + new Vector3(0, 0, -15);
+		Host.Run(0.6f);
+		Assert.InRange(Vector3.Distance(PlayerScript.AimCoordinate.position3d, gangster.transform.position), 0.01f, 1);
+		Host.Step(); // he walks on
+		ps.ShootPistol();
+		Host.Run(0.7f);
+		Assert.True(gangster.isDead);
 	}
 
 	[Fact]
