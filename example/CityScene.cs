@@ -744,6 +744,8 @@ public static class CityScene
 		fd.controlScript = gc; fd.isFinalSceneDoor = true; fd.sceneNumberToJump = zombie ? 0 : 1;
 		fd.pointIn = fd.pointOut = Point("DoorWarehouseOut", doorsRoot, new Vector3(150, 0, -114));
 		targets[37] = fin.transform.position;
+		// a door that swings about its local Z when the scene's button calls OpenDoor / CloseDoor
+		Add<DoorOpenCloseScript>(Mesh("SwingDoor", doorsRoot, new Vector3(-110, 1.5f, -30))).transform.localRotation = Quaternion.Euler(270, 0, 0);
 	}
 
 	// ---------------- missions ----------------

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// <summary>The build settings: which builder makes which scene index.</summary>
 public static class Scenes
 {
-	public const int City = 0, ZombieCity = 1, ZombieDemo = 2, Viewer = 3;
+	public const int City = 0, ZombieCity = 1, ZombieDemo = 2, Viewer = 3, Rig = 4;
 
 	public static void RegisterAll()
 	{
@@ -15,6 +15,7 @@ public static class Scenes
 		Host.RegisterScene(ZombieCity, () => CityScene.Build(true));
 		Host.RegisterScene(ZombieDemo, ZombieDemoScene.Build);
 		Host.RegisterScene(Viewer, ViewerScene.Build);
+		Host.RegisterScene(Rig, RigScene.Build);
 	}
 }
 
@@ -36,7 +37,8 @@ public static class Program
 			case "zombie-city": CityPlay.ZombieCity(); break;
 			case "zombie-demo": Host.LoadScene(Scenes.ZombieDemo); ZombieDemoScene.Play(); break;
 			case "viewer": Host.LoadScene(Scenes.Viewer); ViewerScene.Play(); break;
-			default: Console.WriteLine("usage: <city|zombie-city|zombie-demo|viewer>"); return 2;
+			case "rig": Host.LoadScene(Scenes.Rig); RigScene.Play(); break;
+			default: Console.WriteLine("usage: <city|zombie-city|zombie-demo|viewer|rig>"); return 2;
 		}
 		Console.WriteLine($"done at {Time.time:0.0} s of game time");
 		return 0;
@@ -126,6 +128,12 @@ public static class CityPlay
 		gc.ExitApp();
 		Relaunch("launched again mid-mission");
 		Console.WriteLine($"   mission car trigger on: {gc.missionCarCollider1.activeSelf}");
+
+		DoorOpenCloseScript door = gc.city.GetComponentInChildren<DoorOpenCloseScript>();
+		door.OpenDoor(); Host.Run(2);
+		Console.WriteLine($"-- {Time.time:0.00}s door button: open, the swinging door at {Quaternion.Angle(door.transform.localRotation, Quaternion.Euler(270, 0, 0)):0} degrees");
+		door.CloseDoor(); Host.Run(2);
+		Console.WriteLine($"-- {Time.time:0.00}s door button: close, the swinging door at {Quaternion.Angle(door.transform.localRotation, Quaternion.Euler(270, 0, 0)):0} degrees");
 	}
 
 	/// <summary>A new launch on the saved game: the game's statics start over as in a new process, the city loads, then Play.</summary>

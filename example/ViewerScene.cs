@@ -116,3 +116,26 @@ public static class ViewerScene
 			+ ", camera at " + cam.position + " rotation " + cam.eulerAngles);
 	}
 }
+
+/// <summary>
+/// The animation test rig scene: a model set up for the legacy Animation (its Animator off) with
+/// PlayerDevelopScript, and the player under it.
+/// </summary>
+public static class RigScene
+{
+	public static void Build()
+	{
+		GameObject rig = Obj("PlayerDevelop", null, Vector3.zero, typeof(Animator), typeof(Animation), typeof(PlayerDevelopScript));
+		rig.GetComponent<Animator>().enabled = false;
+		Add<PlayerScript>(Obj("Player", rig.transform));
+	}
+
+	public static void Play()
+	{
+		Host.Run(1f);
+		GameObject rig = GameObject.Find("PlayerDevelop");
+		Animator animator = rig.GetComponent<Animator>();
+		Console.WriteLine($"animator on {animator.enabled}, state WalkPistol {animator.GetCurrentAnimatorStateInfo(0).IsName("WalkPistol")}, " +
+			$"legacy animation on {rig.GetComponent<Animation>().enabled}, child PlayerScript enabled {rig.GetComponentInChildren<PlayerScript>().enabled}");
+	}
+}

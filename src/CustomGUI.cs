@@ -8,7 +8,7 @@ public static class CustomGUI
 {
 	/// <summary>
 	/// A label showing the current option and two buttons, label + " &lt;" and label + " &gt;",
-	/// that step through the options and wrap around. True in the frame the option changed.
+	/// that step through the options and wrap around. True in the frame either button was pressed.
 	/// </summary>
 	public static bool Slider (Rect rect, string[] options, ref string current, string label, GUIStyle style)
 	{
@@ -20,7 +20,7 @@ public static class CustomGUI
 		}
 
 		int index = System.Array.IndexOf (options, current);
-		int next = index;
+		int next = -1;
 		if (GUI.Button (new Rect (rect.x, rect.y + half, rect.width / 2, half), label + " <")) {
 			// An unknown current value steps to the last option.
 			next = index < 0 ? options.Length - 1 : (index + options.Length - 1) % options.Length;
@@ -29,7 +29,7 @@ public static class CustomGUI
 			next = (index + 1) % options.Length;
 		}
 
-		if (next == index) {
+		if (next < 0) {
 			return false;
 		}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15 mission triggers and J40 swinging doors, in small scenes built with the example's SceneKit.</summary>
+/// <summary>J15 mission triggers in small scenes built with the example's SceneKit; J40 the swinging door of the city scene.</summary>
 public class TriggerAndDoorTests
 {
 	static void Load(System.Action build)
@@ -71,11 +71,9 @@ public class TriggerAndDoorTests
 	[Fact]
 	public void DoorSwingsOpenToSixtyDegreesAndClosesBackToZero()
 	{
-		DoorOpenCloseScript door = null;
-		Load(() => {
-			door = SceneKit.Add<DoorOpenCloseScript>(SceneKit.Obj("Door", null, Vector3.zero));
-			door.transform.localRotation = Quaternion.Euler(270, 0, 0);
-		});
+		NewRun.Reset();
+		NewRun.Play(Scenes.City);
+		DoorOpenCloseScript door = NewRun.gc.city.GetComponentInChildren<DoorOpenCloseScript>();
 
 		door.OpenDoor();
 		Host.Step();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J38 model viewer and J39 minimap in the viewer scene; J41 animation test rig in a small scene.</summary>
+/// <summary>J38 model viewer and J39 minimap in the viewer scene; J41 animation test rig in the rig scene.</summary>
 public class ViewerAndRigTests
 {
 	// CustomGUI.Joystick's slider keys for Demo's position and rotation sticks (x: horizontal, y: vertical).
@@ -50,6 +50,20 @@ public class ViewerAndRigTests
 		Press("Auto-rotate?", true);
 		Host.Run(1);
 		Assert.Equal(30, Yaw(model), 0);
+	}
+
+	[Fact]
+	public void ViewerWithOneCategoryLoadsItsModel()
+	{
+		Host.Reset();
+		Scenes.RegisterAll();
+		Host.LoadScene(Scenes.Viewer);
+		Demo demo = GameObject.Find("Demo").GetComponent<Demo>();
+		demo.sceneCategories = demo.sceneCategories.Take(1).ToArray();
+		Host.Step();
+		Press("Categories >");
+		Press("Load Model");
+		Assert.Equal("Knight(Clone)", Assert.Single(Shown()).name);
 	}
 
 	[Fact]
@@ -150,24 +164,17 @@ public class ViewerAndRigTests
 	[Fact]
 	public void DevelopRigSwitchesToTheAnimatorWalksWithThePistolAndStopsThePlayerScript()
 	{
-		Animator animator = null;
-		Animation legacy = null;
-		PlayerScript player = null;
 		Host.Reset();
-		Host.RegisterScene(0, () => {
-			GameObject rig = SceneKit.Obj("PlayerDevelop", null, Vector3.zero, typeof(Animation), typeof(PlayerDevelopScript));
-			animator = rig.AddComponent<Animator>();
-			animator.enabled = false;
-			legacy = rig.GetComponent<Animation>();
-			player = SceneKit.Add<PlayerScript>(SceneKit.Obj("Player", rig.transform));
-		});
-		Host.LoadScene(0);
+		Scenes.RegisterAll();
+		Host.LoadScene(Scenes.Rig);
+		GameObject rig = GameObject.Find("PlayerDevelop");
+		Animator animator = rig.GetComponent<Animator>();
 		Host.Step();
 
 		Assert.True(animator.enabled);
-		Assert.False(legacy.enabled);
+		Assert.False(rig.GetComponent<Animation>().enabled);
 		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("WalkPistol"));
-		Assert.False(player.enabled);
+		Assert.False(rig.GetComponentInChildren<PlayerScript>().enabled);
 		Host.Run(1);
 	}
 }
