@@ -681,8 +681,8 @@ public static class CityScene
 		Obj("Body", off.transform, Vector3.zero, typeof(SkinnedMeshRenderer));
 		Transform offHand = Obj("HandR", off.transform, new Vector3(0.3f, 1.1f, 0.2f)).transform;
 		up.briefCase = Mesh("Briefcase", offHand, Vector3.zero);
-		up.pistol = Mesh("Pistol", offHand, Vector3.zero);
-		up.baseballBat = Mesh("BaseballBat", offHand, Vector3.zero);
+		up.pistol = Part("Pistol", offHand, false);
+		up.baseballBat = Part("BaseballBat", offHand, false);
 		up.inPoints = new[] { Point("OfficerPoint0", officerHouse.transform, new Vector3(0, 0, 4), 180), Point("OfficerPoint1", officerHouse.transform, new Vector3(-2.5f, 0, 1), 90) };
 		foreach (int n in new[] { 5, 7, 9, 11, 13, 19, 21, 25, 27, 31, 33 }) CityDoor(n, officerHouse, entry, cams);
 

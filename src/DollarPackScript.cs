@@ -10,11 +10,11 @@ public class DollarPackScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "Player" && ! PlayerScript._IsCarControll) {
-			// The pack can be taken only after every listed gangster is dead; an empty or null
-			// list sets no condition.
+			// The pack can be taken only after every listed gangster is dead (one whose body was
+			// cleared is switched off); an empty or null list sets no condition.
 			if (_needKillGangsters != null && _needKillGangsters.GetLength(0) > 0) {
 				foreach (WalkingGangsterScript gg in _needKillGangsters) {
-					if (! gg.isDead) {
+					if (! gg.isDead && gg.gameObject.activeSelf) {
 						return;
 					}
 				}

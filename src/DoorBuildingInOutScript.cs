@@ -15,7 +15,7 @@ public class DoorBuildingInOutScript : MonoBehaviour {
 	/// game and loads sceneNumberToJump instead.
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
-		if (other.gameObject.tag == "Player") {
+		if (other.gameObject.tag == "Player" && other.ToString().Contains("Box")) {
 			GetComponent<AudioSource>().Play();
 			if (isFinalSceneDoor) { //if door outside and need leave game
 				controlScript.SaveGame(true);

@@ -110,10 +110,10 @@ public class MissionTests
 			Assert.True(shown.Count > 0 && shown.All(spanish.Contains), $"door {n}: talk {string.Join(" | ", shown)}");
 			Assert.False(gc.canvasMessage.activeSelf, $"door {n}");
 			Assert.True(gc.canvasGame.activeSelf, $"door {n}");
-			if (n == 5) // the officer at his second place hands over his briefcase
+			if (n == 5) // the officer at his second place hands over his briefcase, his pistol and bat not yet shown
 			{
 				Assert.Equal(officer.inPoints[1].position, officer.transform.position);
-				Assert.False(officer.briefCase.activeSelf);
+				Assert.False(officer.briefCase.activeSelf || officer.pistol.activeSelf || officer.baseballBat.activeSelf);
 				Assert.True(ps.briefcase.activeSelf && PlayerScript._IsBriefCaseInHand);
 			}
 			if (n == 13) // ... his pistol
@@ -189,6 +189,11 @@ public class MissionTests
 		Assert.Equal(shop.pointIn.position, player.transform.position);
 		WalkInto(shop, North);
 		Assert.Equal(shop.pointOut.position, player.transform.position);
+		player.transform.position = shop.pointOut.position;
+		Host.Step();
+		player.transform.position = new Vector3(shop.transform.position.x, 0, shop.transform.position.z); // running in: all his colliders at once
+		Host.Step();
+		Assert.Equal(shop.pointIn.position, player.transform.position);
 
 		gc.SetNextWayPoint(36);
 		PlayerScript.currentMoney = 1234;
@@ -219,6 +224,8 @@ public class MissionTests
 		Assert.Equal(0, PlayerScript.currentMoney);
 
 		gangsters[0].StartCoroutine(gangsters[0].TakeDead());
+		Host.Run(20.5f); // his body is cleared
+		Assert.False(gangsters[0].gameObject.activeSelf);
 		Touch(pack);
 		Host.Run(1);
 		Assert.Equal(0, PlayerScript.currentMoney); // one of them still lives
