@@ -241,8 +241,8 @@ public static class CityScene
 		ps.joystickScript = Joystick("Joystick", controls.transform, "PersonControl");
 		ps.joystickCarScript = Joystick("JoystickCar", controls.transform, "CarControl");
 		ps.joystickShootScript = Joystick("JoystickShoot", controls.transform, "PersonControl");
-		ps.touchPadStrikeScript = Icon("TouchPadStrike", controls.transform, "PersonControl");
-		ps.touchPadShootScript = Icon("TouchPadShoot", controls.transform, "PersonControl");
+		ps.touchPadStrikeScript = Icon("TouchPadStrike", controls.transform, "Untagged"); // switched by SetActive
+		ps.touchPadShootScript = Icon("TouchPadShoot", controls.transform, "Untagged");
 		ps.iconHand = Icon("IconHand", controls.transform, "PersonControl");
 		ps.iconPistol = Icon("IconPistol", controls.transform, "PersonControl");
 		ps.iconBat = Icon("IconBat", controls.transform, "PersonControl");

@@ -103,8 +103,8 @@ public static class CityPlay
 		DriveTo(new Vector3(0, 0, -60), 12);
 		Show("drove into the gas station");
 		gc.SendYesNoAnswerForGasStation(1);
-		Host.Run(0.5f);
-		Show("Yes");
+		Brake();
+		Show("Yes, then the brake");
 		ps.SitInCar();
 		Host.Run(1);
 		Show("got out of the car");
@@ -259,18 +259,27 @@ public static class CityPlay
 		while (Time.time < end && car.activeInHierarchy && player.activeInHierarchy)
 		{
 			Vector3 pos = car.transform.position, to = new Vector3(target.x - pos.x, 0, target.z - pos.z);
-			if (to.magnitude < 0.1f) break;
+			if (to.magnitude < 1) break;
+			// the stick: steer toward the spot, throttle up to the speed (m/s)
+			Host.SetAxis("Horizontal", Mathf.Clamp(Vector3.Cross(car.transform.forward, to.normalized).y * 3, -1, 1));
+			Host.SetAxis("Vertical", body.velocity.magnitude < speed ? 1 : 0);
 			ps.StartDrive(true);
-			Vector3 next = pos + to.normalized * Math.Min(speed * 0.02f, to.magnitude);
-			car.transform.position = next;
-			car.transform.rotation = Quaternion.LookRotation(to);
-			body.velocity = to.normalized * speed;
 			Follow(car.transform);
 			Host.Step();
-			if (Vector3.Distance(car.transform.position, next) > 0.5f) break;
+			if (Vector3.Distance(car.transform.position, pos) > 2) break; // moved by the game
 		}
-		body.velocity = Vector3.zero;
-		if (player.activeInHierarchy) ps.StopDrive();
+		Host.SetAxis("Horizontal", 0);
+		Host.SetAxis("Vertical", 0);
+	}
+
+	/// <summary>Pulls the stick against the car's way until it stands, then lets go.</summary>
+	static void Brake()
+	{
+		Rigidbody body = ps._CarGangedForDrive.GetComponent<Rigidbody>();
+		for (float end = Time.time + 10; Time.time < end && body.velocity.magnitude > 0.2f; Host.Step())
+			Host.SetAxis("Vertical", Vector3.Dot(body.velocity, body.transform.forward) > 0 ? -1 : 1);
+		Host.SetAxis("Vertical", 0);
+		ps.StopDrive();
 		Host.Step();
 	}
 

@@ -1175,7 +1175,7 @@ public class PlayerScript : MonoBehaviour
 			// Hides the civilian driver models of both car objects, so nobody stays visible at the
 			// wheel.
 			if (_CarGangedNav.GetComponentInChildren<DriverScript> (true) && _CarGangedNav.GetComponentInChildren<DriverScript> (true).gameObject) {
-				_CarGangedForDrive.GetComponentInChildren<DriverScript> ().gameObject.SetActive( false);
+				_CarGangedForDrive.GetComponentInChildren<DriverScript> (true).gameObject.SetActive( false);
 				_CarGangedNav.GetComponentInChildren<DriverScript> (true).gameObject.SetActive (false);
 			}
 
@@ -1417,9 +1417,12 @@ public class PlayerScript : MonoBehaviour
 		}
 		CarScript[] _list = cars.GetComponentsInChildren<CarScript> ();
 		foreach (CarScript car in _list) {
+			// A run started for the car hands out nothing once the player is on foot again; the
+			// run started on getting out points the cars at him.
+			if (!_IsCarControll && destinationT != transform) {
+				yield break;
+			}
 			car.positionPlayer = destinationT;
-			// _IsCarControll is checked again for each car, so leaving the car partway through
-			// sends the remaining cars their target without a delay.
 			if (_IsCarControll) {
 				car.LaunchBackPoliceManInCar ();
 				yield return new WaitForSeconds (1.2f);

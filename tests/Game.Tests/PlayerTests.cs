@@ -242,6 +242,10 @@ public class PlayerTests
 		Assert.False(PlayerScript._IsCarControll || drive.activeSelf);
 		Assert.True(taxi.gameObject.activeSelf && ps.joystickScript.enabled);
 		Assert.Equal(taxi._PointExitCar.position, player.transform.position);
+		Assert.All(ps.canvasControl.GetComponentsInChildren<Image>(), i => Assert.Equal(i.gameObject.tag != "CarControl", i.enabled));
+		Host.Step();
+		ps.SitInCar(); // the same taxi again, its driver gone
+		Assert.True(PlayerScript._IsCarControll && drive.activeSelf && ps.joystickScript.activated);
 		ps.SwithCars();
 		Assert.False(ps.cars.activeSelf);
 	}

@@ -53,14 +53,26 @@ public class VehicleTests
 		return before - car._fuelQuantity;
 	}
 
-	/// <summary>Moves the driven car from 8 units short of a spot into it at a speed (m/s) along +z.</summary>
-	static void DriveInto(CarPlayerScript car, Vector3 at, float speed)
+	static float Speed(CarPlayerScript car) => car.GetComponent<CarController>().CurrentSpeed;
+
+	/// <summary>
+	/// Stands the driven car short of a spot facing +z (room to reach the speed at 4 m/s²), presses the pedal, holds the
+	/// stick forward up to a speed (m/s) and rolls on into the spot.
+	/// </summary>
+	static void DriveInto(CarPlayerScript car, Vector3 at, float speed, System.Action eachFrame = null)
 	{
-		car.transform.position = at + new Vector3(0, 0, -8);
-		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, speed);
-		Host.Run(0.5f);
-		car.transform.position = at + new Vector3(0, 0, -2);
-		Host.Step();
+		car.transform.position = at - new Vector3(0, 0, 3 + speed * speed / 8);
+		car.transform.rotation = Quaternion.identity;
+		car.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		ps.StartDrive(true);
+		Host.SetAxis("Vertical", 1);
+		for (int i = 0; i < 1000 && car.gameObject.activeInHierarchy && car.transform.position.z < at.z - 2; i++)
+		{
+			if (Speed(car) >= speed * 3.6f) Host.SetAxis("Vertical", 0);
+			eachFrame?.Invoke();
+			Host.Step();
+		}
+		Host.SetAxis("Vertical", 0);
 	}
 
 	[Fact]
@@ -72,27 +84,31 @@ public class VehicleTests
 		Text speed = ps.carSppedText.GetComponent<Text>();
 
 		Assert.Equal(0.0005f, FuelTick(car), 5);
-		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10); // 36 km/h, 54 on the shown scale
-		Host.Step();
-		Assert.Equal(0.0005f + 0.0003f * 36 * 0.5f, FuelTick(car), 5);
-		Assert.Equal("54 km/h", speed.text);
-		Assert.Equal(car._fuelQuantity + 0.0059f, slider.value, 4);
+		Vector3 start = car.transform.position;
+		Host.SetAxis("Vertical", 1); // the stick forward up to 36 km/h, then let go
+		for (int i = 0; i < 500 && Speed(car) < 36; i++) Host.Step();
+		Host.SetAxis("Vertical", 0);
+		Assert.InRange(Vector3.Dot(car.transform.position - start, car.transform.forward), 8, 12);
+		float kmh = Speed(car);
+		Assert.Equal(0.0005f + 0.0003f * kmh * 0.5f, FuelTick(car), 5);
+		Assert.Equal((int)kmh * 3 / 2 + " km/h", speed.text); // 54 on the shown scale
+		Assert.Equal(car._fuelQuantity + 0.0005f + 0.0003f * kmh * 0.5f, slider.value, 4);
 
-		car.GetComponent<Rigidbody>().velocity = Vector3.zero;
-		car._fuelQuantity = 0.2f;
-		Host.Run(20);
-		Assert.True(ps.textImageMessageHelp.activeSelf);
-		Assert.Equal(TalkigsScript.GasLowMessage[0], ps.textImageMessageHelp.GetComponentInChildren<Text>().text);
-		Assert.True(CarController._CanDriveFuel);
-
-		car._fuelQuantity = 0.0004f;
+		car._fuelQuantity = 0.0004f; // empty: the stick does nothing, the brake drag stops the car
 		FuelTick(car);
 		Assert.Equal(0, car._fuelQuantity);
 		Assert.False(CarController._CanDriveFuel);
 		ps.StopDrive();
 		Assert.Equal(5, car.GetComponent<Rigidbody>().drag);
-		car._fuelQuantity = 1;
-		Host.Run(0.3f);
+		Host.SetAxis("Vertical", 1);
+		Host.Run(2);
+		Host.SetAxis("Vertical", 0);
+		Assert.InRange(Speed(car), 0, 0.1f);
+
+		car._fuelQuantity = 0.2f;
+		Host.Run(20);
+		Assert.True(ps.textImageMessageHelp.activeSelf);
+		Assert.Equal(TalkigsScript.GasLowMessage[0], ps.textImageMessageHelp.GetComponentInChildren<Text>().text);
 		Assert.True(CarController._CanDriveFuel);
 	}
 
@@ -117,6 +133,8 @@ public class VehicleTests
 		Assert.Equal(60, CarPlayerScript.MissionCarHealth);
 		ps.SitInCar();
 		Host.Step();
+		Host.Run(2); // on foot: the police run started on getting in hands out nothing
+		Assert.Same(player.transform, GameObject.Find("CarNavTaxi").GetComponent<CarScript>().positionPlayer);
 
 		TakeMissionCar(gc.carMission2);
 		Assert.Equal(26, GameControllerScript._currentWayPoint);
@@ -207,9 +225,9 @@ public class VehicleTests
 		walker.GetComponent<NavMeshAgent>().speed = 0;
 		void Hit(float speed)
 		{
-			DriveInto(car, walker.transform.position, speed);
-			car.transform.position += new Vector3(0, 0, -10);
-			Host.Step();
+			Vector3 at = walker.transform.position;
+			DriveInto(car, at, speed, () => walker.transform.position = at); // he stands still
+			ps.StartDrive(false); // the brake: the car rolls on through him and stops
 		}
 		Hit(3); // 16 on the shown scale
 		Assert.Equal(85, walker.currentHealth);
