@@ -214,7 +214,8 @@ namespace UnityEngine
 		{
 			var cols = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
 			var now = new HashSet<(Collider, Collider)>();
-			var bounds = cols.Select(c => c.bounds).ToList(); // once per frame: nothing moves while pairs are found
+			var boxes = cols.Select(c => c.Box).ToList(); // once per frame: nothing moves while pairs are found
+			var bounds = boxes.Select(x => x.bounds).ToList();
 			var bodies = cols.Select(c => c.attachedRigidbody).ToList();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
@@ -223,7 +224,7 @@ namespace UnityEngine
 					if (!(a.isTrigger || b.isTrigger) || a.go == b.go) continue;
 					var ra = bodies[i];
 					if (ra != null && ra == bodies[j]) continue;
-					if (bounds[i].Intersects(bounds[j])) now.Add((a, b));
+					if (bounds[i].Intersects(bounds[j]) && boxes[i].Overlaps(boxes[j])) now.Add((a, b));
 				}
 			foreach (var p in touching.Except(now).ToList())
 			{

@@ -1,6 +1,6 @@
-// Stand-in for the engine's physics (UnityEngine): colliders with axis-aligned world bounds, Rigidbody that keeps
-// its values (AddForce changes velocity; nothing integrates it), CharacterController.Move, Raycast/Linecast against
-// collider bounds, layers. No simulation.
+// Stand-in for the engine's physics (UnityEngine): colliders as boxes that turn with their object (bounds is the
+// axis-aligned world box around the turned one), Rigidbody that keeps its values (AddForce changes velocity; nothing
+// integrates it), CharacterController.Move, Raycast/Linecast against collider bounds, layers. No simulation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,13 +42,30 @@ namespace UnityEngine
 		public Rigidbody attachedRigidbody => go.GetComponentInParent<Rigidbody>();
 		internal virtual Vector3 LocalSize => Vector3.one;
 		internal virtual Vector3 LocalCenter => Vector3.zero;
-		public Bounds bounds
+		public Bounds bounds => Box.bounds;
+		internal OrientedBox Box
 		{
 			get
 			{
-				Vector3 s = transform.lossyScale, z = LocalSize;
-				return new Bounds(transform.TransformPoint(LocalCenter), new Vector3(Math.Abs(s.x * z.x), Math.Abs(s.y * z.y), Math.Abs(s.z * z.z)));
+				Vector3 s = transform.lossyScale, z = LocalSize; Quaternion r = transform.rotation;
+				return new OrientedBox { c = transform.TransformPoint(LocalCenter), u = new[] { r * Vector3.right, r * Vector3.up, r * Vector3.forward },
+					e = new[] { Math.Abs(s.x * z.x) / 2, Math.Abs(s.y * z.y) / 2, Math.Abs(s.z * z.z) / 2 } };
 			}
+		}
+	}
+	/// <summary>A collider's box turned with its object: world centre, unit axes, half extents along them.</summary>
+	internal struct OrientedBox
+	{
+		public Vector3 c; public Vector3[] u; public float[] e;
+		float Radius(Vector3 n) => e[0] * Math.Abs(Vector3.Dot(u[0], n)) + e[1] * Math.Abs(Vector3.Dot(u[1], n)) + e[2] * Math.Abs(Vector3.Dot(u[2], n));
+		public Bounds bounds => new Bounds(c, 2 * new Vector3(Radius(Vector3.right), Radius(Vector3.up), Radius(Vector3.forward)));
+		/// <summary>Separating-axis test: the 6 face axes and the 9 crosses of an edge of each (parallel pairs skipped).</summary>
+		public bool Overlaps(OrientedBox b)
+		{
+			Vector3 d = b.c - c;
+			foreach (Vector3 n in u.Concat(b.u).Concat(u.SelectMany(x => b.u, Vector3.Cross)))
+				if (n.sqrMagnitude > 1e-6f && Math.Abs(Vector3.Dot(d, n)) > Radius(n) + b.Radius(n)) return false;
+			return true;
 		}
 	}
 	public class BoxCollider : Collider

@@ -56,6 +56,19 @@ public class ZombieTests
 		Assert.Equal(100, shot.currentHealth);
 		Assert.InRange(Distance(shot), 15, 40);
 		Assert.Equal("4", counter.textZomnCount.text);
+
+		// Facing south-west the shot volume turns with him: the zombie 23 m ahead dies, not the one 9 m to the side
+		// (inside the volume's axis-aligned box). The aim search's volume is off first, so the shot enters anew.
+		for (int i = 0; i < 10 && ps.bullet.activeSelf; i++) Host.Step();
+		Transform player = gc.player.transform;
+		player.position = InZone;
+		player.rotation = Quaternion.LookRotation(new Vector3(-1, 0, -1));
+		zombies[0].transform.position = player.position + player.forward * 12 + player.right * 9;
+		zombies[1].transform.position = player.position + player.forward * 23;
+		zombies[2].transform.position = zombies[3].transform.position = player.position - player.forward * 5;
+		ps.ShootMachineGun();
+		Host.Run(0.2f);
+		Assert.Same(zombies[1], Assert.Single(zombies, z => z.isDead));
 	}
 
 	[Fact]
