@@ -313,7 +313,7 @@ public class ZombieTests
 		Host.Run(1.5f);
 		ZombieInstance zombie = GameObject.FindWithTag("Zombie").GetComponent<ZombieInstance>();
 		Vector3 at = zombie.transform.position + Vector3.up;
-		GameObject shot = Object.Instantiate(prefab, at - Vector3.forward * 3, Quaternion.identity).gameObject;
+		GameObject shot = Object.Instantiate(prefab, at - Vector3.forward * 1.5f, Quaternion.identity).gameObject; // one step short of him as he walks
 		Host.Run(0.2f);
 		Assert.Equal(100 - 30.25f, zombie.hp);
 		Assert.True(shot == null);
