@@ -565,7 +565,7 @@ public class WalkingGangsterScript : MonoBehaviour {
                 {
                     foreach (WalkingGangsterScript badGay in bandList)
                     {
-                        if (!badGay.isDead)
+                        if (!badGay.isDead && badGay.gameObject.activeSelf)
                         {
                             allKilled = false;
                             break;
@@ -583,7 +583,7 @@ public class WalkingGangsterScript : MonoBehaviour {
                 {
                     foreach (WalkingGangsterScript badGay in bandList)
                     {
-                        if (!badGay.isDead)
+                        if (!badGay.isDead && badGay.gameObject.activeSelf)
                         {
                             allKilled = false;
                             break;

@@ -170,6 +170,24 @@ public class PeopleTests
 	}
 
 	[Fact]
+	public void BandSetsItsWaypointWhenTheLastIsKilledAfterTheFirstBodyWasCleared()
+	{
+		LoadCity(31);
+		gc.missionPistolSuperMarketCollider.SetActive(true);
+		player.transform.position = new Vector3(150, 0, -50);
+		Host.Step();
+		WalkingGangsterScript first = Find<WalkingGangsterScript>("GangsterSuper1");
+		WalkingGangsterScript second = Find<WalkingGangsterScript>("GangsterSuper2");
+		Punch(first, () => first.isDead);
+		player.transform.position = new Vector3(150, 0, 50);
+		Host.Run(25);
+		Assert.False(first.gameObject.activeSelf);
+		Assert.Equal(31, GameControllerScript._currentWayPoint);
+		Punch(second, () => second.isDead);
+		Assert.Equal(32, GameControllerScript._currentWayPoint);
+	}
+
+	[Fact]
 	public void PistolGangsterShootsAndABatBlowKnocksHisPistolOut()
 	{
 		LoadCity(9);
