@@ -611,7 +611,8 @@ public class CarScript : MonoBehaviour {
 
 	/// <summary>
 	/// Damage always goes to the car the player has taken over, not to this one; the camera follow
-	/// distance and height grow by 1.5 during the impact and shrink back by the same factor.
+	/// distance and height grow by 1.5 during the impact and shrink back by the same factor, and
+	/// wall detection is off during the impact and on again after it.
 	/// </summary>
 	public IEnumerator SetDamageByOtherCar (Collider other, int damage, bool isFromBack, bool needImpuls) {
 		PlayerScript playerS = GameObject.Find("MainPlayer").GetComponent<PlayerScript>();
@@ -636,7 +637,7 @@ public class CarScript : MonoBehaviour {
 			yield return new WaitForSeconds(0.5f);
 			playerS.joystickCarScript.followDistance = playerS.joystickCarScript.followDistance / 1.5f;
 			playerS.joystickCarScript.followHeight = playerS.joystickCarScript.followHeight / 1.5f;
-			playerS.joystickCarScript.enableWallDetection = false;
+			playerS.joystickCarScript.enableWallDetection = true;
 		}
 
 		// When the driven car is wrecked while the player is at the wheel, SitInCar is called and

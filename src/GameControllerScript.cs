@@ -115,14 +115,6 @@ public static void SetGameOver(bool needSave){
 			PlayerScript.currentBullets = 8;
 			PlayerScript.currentBulletsRifle = 20;
 			PlayerScript.currentBulletsMachineGan = 80;
-			//Для теста-----!!!!
-			PlayerScript._IsGotBat = true;
-			PlayerScript._IsGotPistol = true;
-			PlayerScript._IsGotRifle = true;
-			PlayerScript._IsGotMachinGan = true;
-			PlayerScript.currentBullets = 120;
-			PlayerScript.currentBulletsRifle = 100;
-			PlayerScript.currentBulletsMachineGan = 150;
 		}	
 
 		// The order of the components matters: the first three AudioSources on this object must be
@@ -1386,7 +1378,7 @@ yield return new WaitForSeconds(0.5f);
 
 //Игрок и его сообщения--------------------
 		PlayerScript.currentHealth += 10;
-		pS.healthSlider.value = 1f;
+		pS.UpdateHealthSlider();
 
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
@@ -1537,7 +1529,7 @@ yield return new WaitForSeconds(0.5f);
 
 //Игрок и его сообщения--------------------
 		PlayerScript.currentHealth += 10;
-		pS.healthSlider.value = 1f;
+		pS.UpdateHealthSlider();
 
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];

@@ -1036,7 +1036,11 @@ public class PlayerScript : MonoBehaviour
 	public IEnumerator TakeDamageFromBullet (Transform transformDamage)
 	{ //take damage from police shoot
 		// Each police bullet removes 20 health and never sets isByDamage, so hits in quick
-		// succession all count. From 100 health, the fifth hit reaches 0 and starts TakeDead.
+		// succession all count. From 100 health, the fifth hit reaches 0 and starts TakeDead;
+		// a dead player takes no more hits.
+		if (_IsDead) {
+			yield break;
+		}
 		bloodParticleSystem.Play ();
 		currentHealth -= 20;
 		healthSlider.value = currentHealth / 100f;
@@ -1195,7 +1199,9 @@ public class PlayerScript : MonoBehaviour
 			joystickScript.enabled = true;
 			joystickCarScript.enabled = false;
 			joystickShootScript.enabled = false;
-			_CarFuelSlider.SetActive (false);
+			if (_CarFuelSlider != null) {
+				_CarFuelSlider.SetActive (false);
+			}
 			_IsCarControll = false;
 			if (carSppedText != null) {
 				carSppedText.gameObject.SetActive (false);
@@ -1901,7 +1907,11 @@ public class PlayerScript : MonoBehaviour
 	}
 
 	public IEnumerator FindAimForShoot(){
-		AimCoordinateFixed *= 1000;
+		// The crosshair of the last target is pushed off screen once; a search without a target
+		// leaves it there, so it does not grow every tick.
+		if (AimCoordinate.distance > 0) {
+			AimCoordinateFixed *= 1000;
+		}
 		// Shows the bullet object for 0.05 s, then picks the entry with the smallest distance. If
 		// the list is empty, AimCoordinate stays a fresh AimDistance, and the crosshair is moved
 		// to a target only when the chosen distance is above 0.

@@ -53,7 +53,12 @@ public class RadarCarScript : MonoBehaviour
         }
         for (int i = 0; i < borderObjects.Count; i++)
         {
-            helpTransform.LookAt(trackedObjects[i].transform);
+            // Each marker is a child of its tracked object, so a marker whose object is gone is gone too.
+            if (borderObjects[i] == null)
+            {
+                continue;
+            }
+            helpTransform.LookAt(borderObjects[i].transform.parent);
             borderObjects[i].transform.position = transform.position + switchDistance * helpTransform.forward;
             borderObjects[i].layer = LayerMask.NameToLayer("RadarCar");
         }

@@ -30,7 +30,12 @@ public class RadarScript : MonoBehaviour
         }
         for (int i = 0; i < borderObjects.Count; i++)
         {
-            helpTransform.LookAt(trackedObjects[i].transform);
+            // Each marker is a child of its tracked object, so a marker whose object is gone is gone too.
+            if (borderObjects[i] == null)
+            {
+                continue;
+            }
+            helpTransform.LookAt(borderObjects[i].transform.parent);
             borderObjects[i].transform.position = transform.position + switchDistance * helpTransform.forward;            
             borderObjects[i].transform.rotation = Quaternion.Euler(new Vector3(90, 0, -cameraWatchTransform.rotation.eulerAngles.y));
             borderObjects[i].layer = LayerMask.NameToLayer("Radar");

@@ -22,9 +22,10 @@ public static class SaveLoad
         if (File.Exists(Application.persistentDataPath + FileName))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + FileName, FileMode.Open);
-            savedGames = (List<Character>)bf.Deserialize(file);
-            file.Close();
+            using (FileStream file = File.Open(Application.persistentDataPath + FileName, FileMode.Open))
+            {
+                savedGames = (List<Character>)bf.Deserialize(file);
+            }
 
         }
     }

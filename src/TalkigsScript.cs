@@ -394,8 +394,7 @@ public class TalkigsScript : MonoBehaviour {
 		
 		talk7Eng[3] = "Be ready for a shootout. You will need pistol. Can you do it?";
 		talk7Rus[3] = "Будь готов к перестрелке. Тебе понадобится ствол. Сможешь справится?";
-		// The Spanish entry at index 3 holds Russian text, so Spanish players see Russian here.
-		talk7Esp[3] = "Будьте готовы к перестрелке. Вам понадобится пистолет. Можете ли вы сделать это?";
+		talk7Esp[3] = "Esté listo para un tiroteo. Necesitará una pistola. ¿Puede hacerlo?";
 		
 		talk7Eng[4] = "-No shootings, life would be boring. Everything will be OK!";
 		talk7Rus[4] = "-Без стрелок жизнь была бы скучной. Все будет ОК!";

@@ -125,7 +125,9 @@ public class MenuAndSaveTests
 		Host.Step();
 		gc.SetNextWayPoint(3);
 		ps.UpdateTextMoney(500, false);
-		ps.SetWeaponState(true); ps.SetWeaponState(true);
+		PlayerScript._IsGotPistol = true;
+		PlayerScript.currentBulletsRifle = 30;
+		ps.SetWeaponState(true);
 		Assert.Equal(2, PlayerScript._WeaponState);
 		ps.ShootPistol();
 		ps.AccidentByCar();
@@ -139,8 +141,9 @@ public class MenuAndSaveTests
 		Launch(true);
 		Assert.Equal(1, GameControllerScript._currentWayPoint); // 3 rolls back to its mission's start
 		Assert.Equal(500, PlayerScript.currentMoney);
-		Assert.Equal(119, PlayerScript.currentBullets);
-		Assert.Equal(100, PlayerScript.currentBulletsRifle);
+		Assert.Equal(7, PlayerScript.currentBullets); // a new game starts with 8
+		Assert.Equal(30, PlayerScript.currentBulletsRifle);
+		Assert.True(PlayerScript._IsGotPistol);
 		Assert.Equal(90, PlayerScript.currentHealth);
 		Assert.Equal(1, PlayerScript._CurrentStar);
 		Assert.Equal(playTime, PlayerScript.additionalTime, 3);
@@ -190,7 +193,8 @@ public class MenuAndSaveTests
 		gc.SaveGame(false);
 		Launch(true);
 		Assert.Equal(0, PlayerScript.currentMoney);
-		Assert.Equal(120, PlayerScript.currentBullets);
+		Assert.Equal((8, 20, 80), (PlayerScript.currentBullets, PlayerScript.currentBulletsRifle, PlayerScript.currentBulletsMachineGan));
+		Assert.False(PlayerScript._IsGotBat || PlayerScript._IsGotPistol || PlayerScript._IsGotRifle || PlayerScript._IsGotMachinGan);
 		Assert.Equal(1, GameControllerScript._currentLang);
 	}
 

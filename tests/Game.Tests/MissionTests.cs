@@ -107,7 +107,7 @@ public class MissionTests
 			}, 80);
 			Host.Run(4, 0.1f);
 			Assert.True(n == GameControllerScript._currentWayPoint, $"door {n}: waypoint {GameControllerScript._currentWayPoint}");
-			Assert.True(shown.Count > 0 && shown.All(spanish.Contains), $"door {n}: talk {string.Join(" | ", shown)}");
+			Assert.True(shown.Count > 0 && shown.All(t => spanish.Contains(t) && !t.Any(c => c >= 'А' && c <= 'я')), $"door {n}: talk {string.Join(" | ", shown)}");
 			Assert.False(gc.canvasMessage.activeSelf, $"door {n}");
 			Assert.True(gc.canvasGame.activeSelf, $"door {n}");
 			if (n == 5) // the officer at his second place hands over his briefcase, his pistol and bat not yet shown
@@ -278,5 +278,13 @@ public class MissionTests
 		Transform carMark = taxiMark.transform.Find("RadarCarIcon(Clone)");
 		Assert.InRange(Vector3.Distance(player.transform.position, carMark.position), 4.8f, 5.2f);
 		Assert.InRange(Vector3.Angle(carMark.position - player.transform.position, taxiMark.transform.position - player.transform.position), 0, 5); // the taxi drives on after it
+
+		// no car point on the player: the target keeps its own marker
+		GameObject.Find("CarRadarPoint").SetActive(false);
+		ps.SetRadarPoint();
+		target.transform.position = new Vector3(-100, 0, 50);
+		Host.Step();
+		mark = target.transform.Find("RadarTargetIcon(Clone)");
+		Assert.True(Vector3.Distance(radar.position + 5 * (target.transform.position - radar.position).normalized, mark.position) < 0.01f);
 	}
 }

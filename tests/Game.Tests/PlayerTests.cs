@@ -11,11 +11,13 @@ public class PlayerTests
 	static PlayerScript ps;
 	static GameObject player;
 
-	static void Play()
+	/// <summary>Starts the city and presses Play; armed: every weapon owned, as a zombie game gives them.</summary>
+	static void Play(bool armed = false)
 	{
 		NewRun.Reset();
 		NewRun.Play(Scenes.City);
 		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
+		if (armed) PlayerScript._IsGotBat = PlayerScript._IsGotPistol = PlayerScript._IsGotRifle = PlayerScript._IsGotMachinGan = true;
 	}
 
 	static bool State(Animator a, string name) => a.GetCurrentAnimatorStateInfo(0).IsName(name);
@@ -74,7 +76,7 @@ public class PlayerTests
 	[Fact]
 	public void JabKickAndBatHurtOrKillWhoeverIsInsideTheStrikeSphere()
 	{
-		Play();
+		Play(true);
 		WalkinPersonScript walker = Find<WalkinPersonScript>("Walker1");
 		Strike(walker, ps.StartJabAnimation);
 		Assert.Equal(65, walker.currentHealth);
@@ -117,7 +119,7 @@ public class PlayerTests
 	[Fact]
 	public void AimSearchPicksTheNearestVisibleTargetAndAShotKillsItAndLowersAmmo()
 	{
-		Play();
+		Play(true);
 		WalkinPersonScript near = Find<WalkinPersonScript>("Walker1"), far = Find<WalkinPersonScript>("Walker2");
 		player.transform.position = near.transform.position + new Vector3(0, 0, -8);
 		player.transform.rotation = Quaternion.identity;
@@ -139,11 +141,11 @@ public class PlayerTests
 		Assert.NotEqual(Vector2.zero, ps.pistolAim.GetComponent<RectTransform>().anchoredPosition);
 		ps.ShootPistol();
 		Assert.True(ps.pistolMuzzle.activeSelf);
-		Assert.Equal(119, PlayerScript.currentBullets);
+		Assert.Equal(7, PlayerScript.currentBullets);
 		Host.Run(0.7f);
 		Assert.True(near.isDead);
 		Assert.False(far.isDead);
-		Assert.Equal("119", ps.bulletText.text);
+		Assert.Equal("7", ps.bulletText.text);
 
 		// a gangster walking up: the shot's volume does not move his aim point, so it kills him
 		WalkingGangsterScript gangster = BatGangster();
@@ -155,12 +157,21 @@ public class PlayerTests
 		ps.ShootPistol();
 		Host.Run(0.7f);
 		Assert.True(gangster.isDead);
+
+		// nobody in sight: the crosshair leaves the screen once and stays there
+		RectTransform crosshair = ps.pistolAim.GetComponent<RectTransform>();
+		player.transform.position = new Vector3(0, 0, -300);
+		Host.Run(1);
+		Vector2 away = crosshair.anchoredPosition;
+		Assert.True(System.Math.Abs(away.x) > 640 || System.Math.Abs(away.y) > 360);
+		Host.Run(5);
+		Assert.Equal(away, crosshair.anchoredPosition);
 	}
 
 	[Fact]
 	public void EmptyGunsClickAndPickupsAddAmmoAndWeapons()
 	{
-		Play();
+		Play(true);
 		AudioSource empty = player.GetComponents<AudioSource>()[3];
 		PlayerScript.currentBullets = 0;
 		ps.SetWeaponState(true);
@@ -203,6 +214,7 @@ public class PlayerTests
 	public void CarButtonNearAStoppedCarPullsTheDriverOutAndDrivesAndAgainGetsOutAtTheExitPoint()
 	{
 		Play();
+		ps._CarFuelSlider = null; // a scene without the fuel slider
 		CarScript taxi = Find<CarScript>("CarNavTaxi");
 		GameObject drive = taxi.transform.parent.GetComponentsInChildren<CarPlayerScript>(true)[0].gameObject;
 		DriverScript driver = drive.GetComponentsInChildren<DriverScript>(true)[0];
@@ -240,7 +252,7 @@ public class PlayerTests
 		Assert.Equal(drive.transform.position, player.transform.position);
 		ps.SitInCar();
 		Assert.False(PlayerScript._IsCarControll || drive.activeSelf);
-		Assert.True(taxi.gameObject.activeSelf && ps.joystickScript.enabled);
+		Assert.True(taxi.gameObject.activeSelf && ps.joystickScript.enabled && player.GetComponent<BoxCollider>().enabled);
 		Assert.Equal(taxi._PointExitCar.position, player.transform.position);
 		Assert.All(ps.canvasControl.GetComponentsInChildren<Image>(), i => Assert.Equal(i.gameObject.tag != "CarControl", i.enabled));
 		Host.Step();
@@ -364,8 +376,14 @@ public class PlayerTests
 		Host.Run(0.6f);
 
 		PlayerScript.currentHealth = 20;
-		ShotByPolice();
+		PoliceWalkScript officer = ShotByPolice();
 		Assert.True(PlayerScript._IsDead);
+		int health = PlayerScript.currentHealth;
+		Host.Step();
+		officer.bullet.transform.position = player.GetComponent<BoxCollider>().bounds.center - officer.bullet.transform.forward * 13; // another still in flight
+		officer.bullet.SetActive(true);
+		Host.Step();
+		Assert.Equal(health, PlayerScript.currentHealth); // the dead take no more hits (health is already reset for the new game)
 	}
 
 	static Color[] StarColors() => ps.stars.GetComponentsInChildren<Image>().Select(i => i.color).ToArray();
@@ -373,7 +391,7 @@ public class PlayerTests
 	[Fact]
 	public void HittingSomeoneWithTheBatGivesTwoStarsThatDecayAndMoreStarsSendMorePolice()
 	{
-		Play();
+		Play(true);
 		Assert.False(ps.stars.activeSelf);
 		ps.SetWeaponState(true);
 		Strike(Find<WalkinPersonScript>("Walker1"), ps.ShootPistol);

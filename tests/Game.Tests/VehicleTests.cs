@@ -363,8 +363,10 @@ public class VehicleTests
 		Assert.Equal(70, car.carNavScript.currentCarHealth);
 		Assert.Equal(50000 / 1200f, car.GetComponent<Rigidbody>().velocity.magnitude, 2);
 		Assert.Equal(9, ps.joystickCarScript.followDistance, 3);
+		Assert.False(ps.joystickCarScript.enableWallDetection);
 		Host.Run(0.6f);
 		Assert.Equal(6, ps.joystickCarScript.followDistance, 3);
+		Assert.True(ps.joystickCarScript.enableWallDetection); // on again after the impact
 	}
 
 	[Fact]
