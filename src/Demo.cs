@@ -29,10 +29,9 @@ public class Demo : MonoBehaviour
 	private float angleDelta = 30;
 	
 	/// <summary>
-	/// Reads Screen.height when the field is initialised, so the window's vertical start follows
-	/// the screen height at that moment.
+	/// Set in Start from Screen.height, which the engine refuses to give to a field initialiser.
 	/// </summary>
-	private Rect windowDemoRect = new Rect (5, Screen.height / 2 - 300, 400, 500);
+	private Rect windowDemoRect;
 
 	/// <summary>
 	/// Camera step passed to the position joystick; the slider keeps it within 10 to 70.
@@ -44,6 +43,7 @@ public class Demo : MonoBehaviour
 	void Start ()
 	{
 		me = this;
+		windowDemoRect = new Rect (5, Screen.height / 2 - 300, 400, 500);
 		// Needs at least one category; an empty sceneCategories array makes categories[0] throw.
 		categories = sceneCategories.Select (x => x.Name).ToArray ();
 		curCategory = categories [0];

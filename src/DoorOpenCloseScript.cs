@@ -15,6 +15,7 @@ public class DoorOpenCloseScript : MonoBehaviour {
     private float doorCloseAngle;
 	private float doorOpenAngle = 60f;
 	private float doorAnimSpeed = 6f;
+	private int doorMove;
     public static bool isOpenning = true;
 
 	// Update is called once per frame
@@ -51,11 +52,14 @@ public class DoorOpenCloseScript : MonoBehaviour {
 
 	public IEnumerator moveDoor(Quaternion dest)
 	{
-        isOpenning = true;
+		int move = ++doorMove;
 		// Slerp with a factor of deltaTime times 6 covers a fraction of the remaining angle each
-		// frame, about 10% at 60 fps. The loop ends when Angle reports 0.
+		// frame, about 10% at 60 fps. The loop ends when Angle reports 0, or when a newer
+		// OpenDoor or CloseDoor has taken the door over.
 		while (Quaternion.Angle (transform.localRotation, dest) > 0)
 		{
+			if (move != doorMove)
+				yield break;
 			transform.localRotation = Quaternion.Slerp (transform.localRotation, dest, Time.deltaTime * doorAnimSpeed);
 
 

@@ -112,8 +112,8 @@ public class PlayerMotor : MonoBehaviour
 		//Gravity down
 		gravity = gravityForce;
 
-		// This sets a positive y on the Move vector.
-		input.y = gravity;
+		// Pulls down by gravityForce on the Move vector.
+		input.y = -gravity;
 		Speed = walkSpeed;
 
 		// The animations parts

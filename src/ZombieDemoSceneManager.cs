@@ -99,6 +99,8 @@ public class ZombieDemoSceneManager : MonoBehaviour
 		else if(temp != null && temp.name.Contains("Clone"))
 		{
 			//check if player object is a clone, if it is destroy it and search again
+			// Destroy only acts at the end of the frame; switched off, the clone is not found again.
+			temp.SetActive(false);
 			Destroy(temp);
 			retrySearch();
 		}

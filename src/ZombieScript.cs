@@ -352,11 +352,13 @@ public class ZombieScript : MonoBehaviour {
 			
 			if(!isDead&&!isByDamage)
 			{
-				jabSphereCollider.enabled = true;
+				if(jabSphereCollider)
+					jabSphereCollider.enabled = true;
 				
 				yield return new WaitForSeconds(0.1f);
 				
-				jabSphereCollider.enabled = false;
+				if(jabSphereCollider)
+					jabSphereCollider.enabled = false;
 				yield return new WaitForSeconds(0.35f);
 			}
 			anim.speed=1;

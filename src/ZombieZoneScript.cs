@@ -110,10 +110,10 @@ public class ZombieZoneScript : MonoBehaviour {
 			// Clearing the hash makes every active zombie deactivate once it is beyond walking
 			// range.
 			HashCurrentZoneCollider=0;
-		}
 
-		zombSound.Stop();
-		lastTimeActive=Time.time;
+			zombSound.Stop();
+			lastTimeActive=Time.time;
+		}
 		
 	}
 }

@@ -85,5 +85,12 @@ public class TriggerAndDoorTests
 		door.CloseDoor();
 		Host.Run(5);
 		Assert.Equal(0, Quaternion.Angle(door.transform.localRotation, Quaternion.Euler(270, 0, 0)));
+
+		door.OpenDoor();
+		Host.Run(0.1f);
+		door.CloseDoor(); // while it still opens: the close takes over
+		Host.Run(5);
+		Assert.Equal(0, Quaternion.Angle(door.transform.localRotation, Quaternion.Euler(270, 0, 0)));
+		Assert.False(DoorOpenCloseScript.doorStatus);
 	}
 }

@@ -132,8 +132,13 @@ public class ZombieTests
 		ZombieScript[] zombies = LoadZombieCity();
 		gc.player.transform.position = InZone;
 		Host.Run(2);
+		AudioSource sound = gc._zomb.GetComponentInChildren<ZombieZoneScript>().GetComponent<AudioSource>();
+		zombies[0].transform.position = new Vector3(-85, 0, -25); // a zombie leaves the zone, the player stays
+		Host.Step();
+		Assert.True(sound.isPlaying);
 		gc.player.transform.position = Vector3.zero;
 		Host.Run(0.5f);
+		Assert.False(sound.isPlaying);
 		Assert.All(zombies, z => Assert.False(z.gameObject.activeSelf));
 
 		Host.Run(10);
@@ -260,6 +265,10 @@ public class ZombieTests
 	{
 		GameObject player = LoadDemo();
 		PlayerMotor motor = player.GetComponent<PlayerMotor>();
+		motor.gravityForce = 5; // the default pulls him down, not up
+		Host.Step();
+		Assert.Equal(-5, player.transform.position.y);
+		motor.gravityForce = 0;
 		Host.SetAxis("Vertical", 1);
 		Host.Run(1);
 		float walked = player.transform.position.z;
