@@ -93,7 +93,7 @@ public class PoliceWalkScript : MonoBehaviour
         {
             SetReadyShoot();
         }
-        if (!isDead && isWalk && !isReadyShoot && (time + 0.1f < Time.time))
+        if (!isDead && isWalk && !isReadyShoot && isCanWalkByPoints && (time + 0.1f < Time.time))
         {
             nav.enabled = true;
             nav.destination = points[currentPoint].position;
@@ -118,7 +118,7 @@ public class PoliceWalkScript : MonoBehaviour
                 isWallBeforeBullet = false;
                 if (distance > 2f)
                 {
-                    if (Physics.Raycast(bulletMag.transform.position, bullet.transform.forward, out hitInfo, distanceStartShoot))
+                    if (Physics.Raycast(bulletPosition.transform.position, bullet.transform.forward, out hitInfo, distanceStartShoot))
                     {
                         if (hitInfo.collider.gameObject.layer == LayerMask.NameToLayer("Building"))
                         {
@@ -403,9 +403,9 @@ public class PoliceWalkScript : MonoBehaviour
         yield return new WaitForSeconds(3.5f);
         SetIdle();
         yield return new WaitForSeconds(0.5f);
-        GetComponent<BoxCollider>().enabled = true;
+        GetComponent<BoxCollider>().enabled = !isDead;
         isByDamage = false;
-        if (currentHealth < 0)
+        if (currentHealth <= 0 && !isDead)
         {
             if (PlayerScript._CurrentStar <= 5)
             {

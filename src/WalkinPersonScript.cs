@@ -478,7 +478,9 @@ public class WalkinPersonScript : MonoBehaviour
 			distance = Vector3.Distance (transform.position, destinationPlayer.position);
 			isDead = false;
 			currentHealth = startHealth;
-			bloodParticleSystem.Stop ();
+			if (bloodParticleSystem != null) {
+				bloodParticleSystem.Stop ();
+			}
 			GetComponent<Rigidbody> ().isKinematic = false;
 			bodyBoxCollider.enabled = true;
 			if (!isNowLowPoly) {

@@ -616,6 +616,8 @@ public class WalkingGangsterScript : MonoBehaviour {
         if (pistolForTake != null)
         {
             pistolForTake.SetActive(true); 
+            // The held pistol is hidden when the pistol pickup appears in its place.
+            pistol.SetActive(false);
         }
 
         if (batForTake != null)

@@ -119,7 +119,7 @@ public class ZoneEnterScript : MonoBehaviour {
 	{
 
 		if(other.gameObject.tag!="Player"
-		   && !other.name.Contains("Box"))
+		   || !other.ToString().Contains("Box"))
 			return;
 
 		if(!isInside )
@@ -135,7 +135,7 @@ public class ZoneEnterScript : MonoBehaviour {
 	{
 
 		if(other.gameObject.tag!="Player"
-		   && !other.name.Contains("Box"))
+		   || !other.ToString().Contains("Box"))
 			return;
 
 		if(isInside)

@@ -9,12 +9,14 @@ public class PeopleTests
 	static PlayerScript ps;
 	static GameObject player;
 
-	static void LoadCity(int wayPoint = 1)
+	/// <summary>Loads the city and presses "Play"; built runs on the scene before the city's scripts start.</summary>
+	static void LoadCity(int wayPoint = 1, System.Action built = null)
 	{
 		NewRun.Reset();
 		GameControllerScript._currentWayPoint = wayPoint;
 		NewRun.Load(Scenes.City);
 		gc = NewRun.gc; ps = NewRun.ps; player = gc.player;
+		built?.Invoke();
 		gc.SwitchToGameMain();
 		Host.Step();
 	}
@@ -102,6 +104,18 @@ public class PeopleTests
 		Assert.Equal(100, w1.currentHealth);
 		Assert.True(w1.GetComponent<BoxCollider>().enabled);
 		Assert.True(InState(w1, "StandUp"));
+	}
+
+	[Fact]
+	public void PedestrianWithoutABloodEffectGetsUpAgain()
+	{
+		LoadCity(built: () => gc.city.transform.Find("CityLow/People/Walker3/Blood").gameObject.SetActive(false));
+		WalkinPersonScript w = Find<WalkinPersonScript>("Walker3");
+		player.transform.position = w.transform.position + new Vector3(0, 0, -3);
+		Punch(w, () => w.isDead);
+		Host.Run(12);
+		Assert.False(w.isDead);
+		Assert.True(w.GetComponent<BoxCollider>().enabled);
 	}
 
 	[Fact]
@@ -218,6 +232,14 @@ public class PeopleTests
 		Assert.InRange(p.transform.position.x, -50, -36);
 		Assert.False(p.isReadyShoot || p.pistol.activeSelf);
 		Assert.True(InState(p, "Walk"));
+
+		// a car's officer has no line: not ready, he waits where he is with the gun away
+		PoliceWalkScript q = ps.policeCarFirstAdditional.GetComponent<CarScript>().policeManInCar[0].GetComponent<PoliceWalkScript>();
+		q.isReadyShoot = false;
+		q.gameObject.SetActive(true);
+		Host.Run(1);
+		Assert.Equal(new Vector3(-20, 0, -150), q.transform.position);
+		Assert.False(q.pistol.activeSelf);
 	}
 
 	[Fact]
@@ -225,6 +247,7 @@ public class PeopleTests
 	{
 		LoadCity();
 		PoliceWalkScript p = Find<PoliceWalkScript>("PoliceOfficer1");
+		p.bulletMag = null; // a unit given no magazine: the wall check is from the muzzle
 		Punch(p, () => p.isReadyShoot); // a jab readies him
 		Assert.True(p.pistol.activeSelf);
 		// the house row (z 53..61) between them, 23 apart
@@ -329,6 +352,13 @@ public class PeopleTests
 		player.transform.position = new Vector3(300, 0, 0);
 		Host.Step();
 		Assert.All(zone._list, g => Assert.False(g.activeSelf));
+
+		// a punch from just outside that reaches into the zone is not the player entering it
+		player.transform.position = new Vector3(200.5f, 0, 0);
+		player.transform.rotation = Quaternion.LookRotation(new Vector3(-1, 0, 0));
+		ps.StartJabAnimation();
+		Host.Run(1.1f);
+		Assert.False(zone._list[0].activeSelf);
 
 		PlayerScript._CurrentStar = 3;
 		player.transform.position = Vector3.zero;
