@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1-J7: menus, language, map, saved games, delete and exit, in the example's city scene.</summary>
+/// <summary>Menus, language, map, saved games, delete and exit, in the example's city scene.</summary>
 public class MenuAndSaveTests
 {
 	static GameControllerScript gc;

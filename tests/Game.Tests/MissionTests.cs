@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J11-J16 missions in the example's city scene: waypoints, house doors and talks, building doors, money packs, pointers.</summary>
+/// <summary>Missions in the example's city scene: waypoints, house doors and talks, building doors, money packs, pointers.</summary>
 public class MissionTests
 {
 	static GameControllerScript gc;

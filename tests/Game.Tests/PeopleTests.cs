@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J27-J32 in the city scene: pedestrians, gangsters, police on foot, the prisoner, the helicopter, the zone.</summary>
+/// <summary>People in the city scene: pedestrians, gangsters, police on foot, the prisoner, the helicopter, the zone.</summary>
 public class PeopleTests
 {
 	static GameControllerScript gc;

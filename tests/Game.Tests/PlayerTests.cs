@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
-/// <summary>J17-J23 the player (PlayerScript) in the example's city scene.</summary>
+/// <summary>The player (PlayerScript) in the example's city scene.</summary>
 public class PlayerTests
 {
 	static GameControllerScript gc;

@@ -2,7 +2,7 @@ using AppodealAds.Unity.Api;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J8 hospital, J9 pizza, J10 gas station and J42 ads, in the example's city scene.</summary>
+/// <summary>Hospital, pizza, gas station and ads, in the example's city scene.</summary>
 public class StopsAndAdsTests
 {
 	static GameControllerScript gc;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15 mission triggers in small scenes built with the example's SceneKit; J40 the swinging door of the city scene.</summary>
+/// <summary>Mission triggers in small scenes built with the example's SceneKit; the swinging door of the city scene.</summary>
 public class TriggerAndDoorTests
 {
 	static void Load(System.Action build)

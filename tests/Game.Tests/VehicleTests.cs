@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
-/// <summary>J24 the player's car, J25 traffic, J26 car parts, in the example's city scene.</summary>
+/// <summary>The player's car, traffic, car parts, in the example's city scene.</summary>
 public class VehicleTests
 {
 	static GameControllerScript gc;

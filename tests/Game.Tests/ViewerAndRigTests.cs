@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J38 model viewer and J39 minimap in the viewer scene; J41 animation test rig in the rig scene.</summary>
+/// <summary>Model viewer and minimap in the viewer scene; animation test rig in the rig scene.</summary>
 public class ViewerAndRigTests
 {
 	// CustomGUI.Joystick's slider keys for Demo's position and rotation sticks (x: horizontal, y: vertical).

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J33 the zombie mode of the city (scene index 1) and J34-J37 the zombie demo scene.</summary>
+/// <summary>The zombie mode of the city (scene index 1) and the zombie demo scene.</summary>
 public class ZombieTests
 {
 	static GameControllerScript gc;
