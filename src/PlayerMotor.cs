@@ -369,8 +369,7 @@ public class PlayerMotor : MonoBehaviour
 		if(!isSwaping)
 		{
 			isSwaping = true;
-			float waitTime = 0;
-			waitTime = Guns[actualGun].holsterTime;
+			float waitTime = Guns[actualGun].holsterTime;
 
 			float newWaitTime = 0;
 			int newGun = actualGun;

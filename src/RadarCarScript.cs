@@ -25,7 +25,7 @@ public class RadarCarScript : MonoBehaviour
         {
             multy = 32f;
         }
-        resol = (float)Screen.width / (float)Screen.height * 10;
+        resol = (float)Screen.width / Screen.height * 10;
         if (resol > 17)
         {
             multy -= (resol - 9f) * 16.35f;
@@ -75,7 +75,7 @@ public class RadarCarScript : MonoBehaviour
         {
             if (trackedObject != null)
             {
-                GameObject borderObject = Instantiate(radarPrefab, trackedObject.transform.position, Quaternion.Euler(new Vector3(90, 0, 0))) as GameObject;
+                GameObject borderObject = Instantiate(radarPrefab, trackedObject.transform.position, Quaternion.Euler(new Vector3(90, 0, 0)));
 
                 borderObject.transform.parent = trackedObject.transform;
 

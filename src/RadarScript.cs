@@ -56,11 +56,11 @@ public class RadarScript : MonoBehaviour
                 GameObject borderObject = null;
                 if (i == 0)
                 {
-                    borderObject = Instantiate(radarPrefab, trackedObjects[i].transform.position, Quaternion.Euler(new Vector3(90, 0, 0))) as GameObject;
+                    borderObject = Instantiate(radarPrefab, trackedObjects[i].transform.position, Quaternion.Euler(new Vector3(90, 0, 0)));
                 }
                 else
                 {
-                    borderObject = Instantiate(targetPrefab, trackedObjects[i].transform.position, Quaternion.Euler(new Vector3(90, 0, 0))) as GameObject;
+                    borderObject = Instantiate(targetPrefab, trackedObjects[i].transform.position, Quaternion.Euler(new Vector3(90, 0, 0)));
                 }
 
                 borderObject.transform.parent = trackedObjects[i].transform;

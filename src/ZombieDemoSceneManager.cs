@@ -75,7 +75,7 @@ public class ZombieDemoSceneManager : MonoBehaviour
 				Transform TmpWanderingPoint = manager.wanderingPoints[Random.Range(0, manager.wanderingPoints.Length)];
 
 				//Random zombie from zombie prefabs is spawning at the spawn point with random Rotation
-				GameObject zombie = Instantiate (ZombiePrefabs[Random.Range(0, ZombiePrefabs.Length)], TmpWanderingPoint.position, TmpWanderingPoint.rotation * Quaternion.Euler (0, Random.Range (0f ,180f), 0)) as GameObject;
+				GameObject zombie = Instantiate (ZombiePrefabs[Random.Range(0, ZombiePrefabs.Length)], TmpWanderingPoint.position, TmpWanderingPoint.rotation * Quaternion.Euler (0, Random.Range (0f ,180f), 0));
 				Zombies.Add (zombie);
 				zombie.transform.parent = parentForAllZombies.transform;
 			}
