@@ -181,8 +181,8 @@ public class CarPlayerScript : MonoBehaviour
 				// Needle rotates 0 to -170 degrees over 0 to 100 on the shown speed scale. Lerp
 				// clamps it, so 60 gives -102 and anything above 100 stays at -170. The int cast
 				// truncates before the 3/2 multiply.
-				float speedReset = - Mathf.Lerp(0,170,((int)carControl.CurrentSpeed*3/2)/ 100f);
-				Quaternion carNeedleAngle = Quaternion.Euler (0, 0, speedReset);
+				float needleAngle = - Mathf.Lerp(0,170,((int)carControl.CurrentSpeed*3/2)/ 100f);
+				Quaternion carNeedleAngle = Quaternion.Euler (0, 0, needleAngle);
 				speedoMeterNeedle_texture.GetComponent<Image>().rectTransform.rotation = carNeedleAngle;
 			    // Without a needle only the text shows, with the unit added.
 			    carSppedText.text = ((int)carControl.CurrentSpeed*3/2).ToString();

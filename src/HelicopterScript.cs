@@ -65,10 +65,9 @@ public class HelicopterScript : MonoBehaviour
             {
                 canFly = true;
 
-                // This local shadows the field, giving a frame-rate independent step.
-                float speed = this.speed * Time.deltaTime; //расчет в кадрах и секундах
+                float step = speed * Time.deltaTime; //расчет в кадрах и секундах
 
-                transform.position = Vector3.MoveTowards(transform.position, destinationPlayer.position + new Vector3(0, height, 0), speed); //Движение к цели
+                transform.position = Vector3.MoveTowards(transform.position, destinationPlayer.position + new Vector3(0, height, 0), step); //Движение к цели
                 transform.LookAt(destinationPlayer); //Поворот в сторону цели
                 transform.rotation = Quaternion.Euler(angle, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
 

@@ -894,10 +894,10 @@ public class PlayerScript : MonoBehaviour
 	public void SetRadarPoint ()
 	{ //only one point - for target
 		RadarScript.trackedObjects.Clear ();
-		GameObject prefab = GameObject.Find ("CarRadarPoint");
-		RadarScript.trackedObjects.Add (prefab);
-		prefab = GameObject.Find ("TargetRadarPoint");
-		RadarScript.trackedObjects.Add (prefab);
+		GameObject radarPoint = GameObject.Find ("CarRadarPoint");
+		RadarScript.trackedObjects.Add (radarPoint);
+		radarPoint = GameObject.Find ("TargetRadarPoint");
+		RadarScript.trackedObjects.Add (radarPoint);
 		GetComponentInChildren<RadarScript> ().createRadarObjects ();
 	}
 
@@ -906,9 +906,9 @@ public class PlayerScript : MonoBehaviour
 		// Tracks only tagged car points within 30 m of the player when it runs. In this class it
 		// runs only from Start, so the set shows the cars near where the player was when it ran.
 		RadarCarScript.trackedObjects.Clear ();
-		GameObject[] cars;
-		cars = GameObject.FindGameObjectsWithTag ("CarRadarPoint");
-		foreach (GameObject point in cars) {
+		GameObject[] carPoints;
+		carPoints = GameObject.FindGameObjectsWithTag ("CarRadarPoint");
+		foreach (GameObject point in carPoints) {
 			if (Vector3.Distance (transform.position, point.transform.position) < 30f) {
 				RadarCarScript.trackedObjects.Add (point);
 			}
@@ -1664,9 +1664,8 @@ public class PlayerScript : MonoBehaviour
 		// The move joystick stays disabled until SwitchCanvasControlCar sets up car controls.
 		joystickScript.enabled = false;
 		//switch to camera on car and back
-		GameObject cameraPoint = GameObject.Find("WaypointTargetObject");
-		// Inside this method, the local cameraPoint hides the field of the same name.
-		mainCamera.transform.position = cameraPoint.transform.position;
+		GameObject waypointTarget = GameObject.Find("WaypointTargetObject");
+		mainCamera.transform.position = waypointTarget.transform.position;
 		mainCamera.transform.LookAt (transform);
 			//get out
 		yield return new WaitForSeconds (0.9f); //time for door animation - open
@@ -1922,12 +1921,12 @@ public class PlayerScript : MonoBehaviour
 		yield return new WaitForSeconds (0.05f);
 		bullet.SetActive (false);
 		_IsFindingAimForShoot = false;
-		float maxDist = 1000000;
+		float minDist = 1000000;
 		float upperCoef = -1.5f;
 		AimCoordinate = new AimDistance ();
 		foreach(AimDistance aim in AimCoordinateList){
-			if (aim.distance < maxDist) {
-				maxDist = aim.distance;
+			if (aim.distance < minDist) {
+				minDist = aim.distance;
 				AimCoordinate = aim;
 			}
 		}
@@ -2183,9 +2182,9 @@ public class PlayerScript : MonoBehaviour
 			return true;
 		}
 		exists = false;
-		GameObject WalkingPersonList = GameObject.Find ("People");
-		if (WalkingPersonList) {
-			WalkinPersonScript[] wList = WalkingPersonList.GetComponentsInChildren<WalkinPersonScript> ();
+		GameObject people = GameObject.Find ("People");
+		if (people) {
+			WalkinPersonScript[] wList = people.GetComponentsInChildren<WalkinPersonScript> ();
 			if (wList != null) {
 				foreach (WalkinPersonScript walker in wList) {
 					// Takes the first living pedestrian whose distance is above 0 and below 3, and

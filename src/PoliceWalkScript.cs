@@ -248,10 +248,10 @@ public class PoliceWalkScript : MonoBehaviour
             if (other.GetHashCode() != hashCollider)
             {
                 hashCollider = other.GetHashCode();
-                WayPointCarScript waypointFriend = other.gameObject.GetComponent<WayPointCarScript>();
-                if (waypointFriend)
+                WayPointCarScript wayPoint = other.gameObject.GetComponent<WayPointCarScript>();
+                if (wayPoint)
                 {
-                    if (waypointFriend.gameObject.transform.parent.gameObject.Equals(lineList[currentLine]))
+                    if (wayPoint.gameObject.transform.parent.gameObject.Equals(lineList[currentLine]))
                     {
                         if (isFronGo)
                         {

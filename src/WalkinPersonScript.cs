@@ -48,7 +48,7 @@ public class WalkinPersonScript : MonoBehaviour
 	private bool isNowLowPoly = false;
 
 	public static bool needRun = false;
-	private float speedCurrent;
+	private float walkSpeed;
 	public GameObject pistol;
 	public GameObject bullet;
 	public GameObject bulletPosition;
@@ -92,7 +92,7 @@ public class WalkinPersonScript : MonoBehaviour
 		anim = GetComponent<Animator>();
 		destinationPlayer = GameObject.Find("MainPlayer").transform;
 		nav = GetComponent<NavMeshAgent>();
-		speedCurrent = nav.speed;
+		walkSpeed = nav.speed;
 
 		if (bulletMag != null && bulletsMagCount > 0) {
 			bulletMag.SetActive(false);		
@@ -323,9 +323,9 @@ public class WalkinPersonScript : MonoBehaviour
 			// advance the route twice.
 			if (other.GetHashCode () != hashCollider) {
 				hashCollider = other.GetHashCode ();
-				WayPointCarScript wayPointMassive = other.gameObject.GetComponent<WayPointCarScript> ();
-				if (wayPointMassive && wayPointMassive.gameObject.transform.parent.gameObject.Equals (lineList [currentLine]) &&
-					other.gameObject.name.Contains (points [currentPoint].name) && !wayPointMassive._IsEscapePoint && !_IsRunAway) {					
+				WayPointCarScript wayPoint = other.gameObject.GetComponent<WayPointCarScript> ();
+				if (wayPoint && wayPoint.gameObject.transform.parent.gameObject.Equals (lineList [currentLine]) &&
+					other.gameObject.name.Contains (points [currentPoint].name) && !wayPoint._IsEscapePoint && !_IsRunAway) {					
 					if (isFronGo) {
 						currentPoint = currentPoint + 1;
 					} else {
@@ -354,7 +354,7 @@ public class WalkinPersonScript : MonoBehaviour
 					}
 				}
 
-				if (wayPointMassive._IsEscapePoint && _IsRunAway) {
+				if (wayPoint._IsEscapePoint && _IsRunAway) {
 					_IsRunAway = false;
 					CurrentState = 0;
 				}
@@ -635,7 +635,7 @@ public class WalkinPersonScript : MonoBehaviour
 			nav.enabled = true;
 			// Running, whether fleeing or chasing, uses triple the walking speed read from the
 			// agent at start.
-			nav.speed = speedCurrent * 3f;
+			nav.speed = walkSpeed * 3f;
 			nav.Resume ();
 		} else if (CurrentState == 1) {			//Walk
 			if (!isNowLowPoly) {
@@ -645,7 +645,7 @@ public class WalkinPersonScript : MonoBehaviour
 			}
 			nav.enabled = true;
 			nav.destination = points [currentPoint].position;
-			nav.speed = speedCurrent;
+			nav.speed = walkSpeed;
 			nav.Resume ();
 		} else if (CurrentState == 0) {
 			if (!isNowLowPoly) {
