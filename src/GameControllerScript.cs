@@ -165,9 +165,7 @@ public void LoadGame(){
 	SaveLoad.Load ();
 	// LoadGame reads every saved entry in order, so with more than one entry the last one wins;
 	// SaveGame always clears the list and writes exactly one entry named "game".
-	List<Character> tempSavedGame = SaveLoad.savedGames;
-
-	foreach(Character ch in tempSavedGame){
+	foreach(Character ch in SaveLoad.savedGames){
 		
 		_currentLang = ch._currentLang;
 
@@ -632,15 +630,15 @@ public void LoadGame(){
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk1Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk1Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk1Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk1Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk1Esp[0].ToString();}
+		else {txtMess.text=talkS.talk1Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(2.2f);
 		pS.animControll.SetTrigger ("StrutWalk");
@@ -656,17 +654,17 @@ public void LoadGame(){
 //Сообщения для неизвестного персонажа--------------------
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk1Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk1Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk1Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk1Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk1Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk1Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(5.0f);
 		pS.animControll.SetTrigger ("TalkOne");
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk1Rus[2].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk1Esp[2].ToString();}
-		else {txtMess.text=taklkS.talk1Eng[2].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk1Rus[2].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk1Esp[2].ToString();}
+		else {txtMess.text=talkS.talk1Eng[2].ToString();}
 		//---5 сообщение
 		yield return new WaitForSeconds(2.45f);
 		pS.animControll.SetTrigger ("TalkOne");
@@ -676,14 +674,14 @@ public void LoadGame(){
 
 //---следующие сообщения-------------------
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk1Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk1Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk1Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk1Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk1Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk1Eng[3].ToString();}
 		//---6 сообщение
 		yield return new WaitForSeconds(5.0f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk1Rus[4].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk1Esp[4].ToString();}
-		else {txtMess1.text=taklkS.talk1Eng[4].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk1Rus[4].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk1Esp[4].ToString();}
+		else {txtMess1.text=talkS.talk1Eng[4].ToString();}
 		//---7 сообщение
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("TalkTwo");
@@ -691,9 +689,9 @@ public void LoadGame(){
 		txtMess1.text=string.Empty;
 		//---8 сообщение
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk1Rus[5].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk1Esp[5].ToString();}
-		else {txtMess.text=taklkS.talk1Eng[5].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk1Rus[5].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk1Esp[5].ToString();}
+		else {txtMess.text=talkS.talk1Eng[5].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 		pS.animControll.SetTrigger ("Idle");
@@ -860,16 +858,16 @@ public void LoadGame(){
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk2Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk2Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk2Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk2Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk2Esp[0].ToString();}
+		else {txtMess.text=talkS.talk2Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -881,25 +879,25 @@ public void LoadGame(){
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk2Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk2Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk2Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk2Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk2Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk2Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(3.5f);
 		txtMess1.text=string.Empty;
 		pS.animControll.SetTrigger ("TalkTwo");
 		yield return new WaitForSeconds(0.5f);
-		if(_currentLang==1){txtMess.text=taklkS.talk2Rus[2].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk2Esp[2].ToString();}
-		else {txtMess.text=taklkS.talk2Eng[2].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk2Rus[2].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk2Esp[2].ToString();}
+		else {txtMess.text=talkS.talk2Eng[2].ToString();}
 		//---5 сообщение
 		yield return new WaitForSeconds(3.5f);
 		txtMess.text=string.Empty;
 		pS.animControll.SetTrigger ("Idle");
 		yield return new WaitForSeconds(0.5f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk2Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk2Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk2Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk2Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk2Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk2Eng[3].ToString();}
 		//---6 сообщение
 		yield return new WaitForSeconds(4.0f);
 		urbanPoliceS.anim.SetTrigger("Shake");
@@ -908,9 +906,9 @@ public void LoadGame(){
 		mainCamera.transform.position=cameraPoints[1].transform.position;
 		mainCamera.transform.LookAt(urbanPoliceS.transform);}
 		//LOKK-------
-		if(_currentLang==1){txtMess1.text=taklkS.talk2Rus[4].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk2Esp[4].ToString();}
-		else {txtMess1.text=taklkS.talk2Eng[4].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk2Rus[4].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk2Esp[4].ToString();}
+		else {txtMess1.text=talkS.talk2Eng[4].ToString();}
 		//---7 сообщение
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("ShakeHand");
@@ -933,9 +931,9 @@ public void LoadGame(){
 		yield return new WaitForSeconds(3.5f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk2Rus[5].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk2Esp[5].ToString();}
-		else {txtMess.text=taklkS.talk2Eng[5].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk2Rus[5].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk2Esp[5].ToString();}
+		else {txtMess.text=talkS.talk2Eng[5].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 //-----------------------------
@@ -1020,16 +1018,16 @@ public void LoadGame(){
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk3Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk3Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk3Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk3Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk3Esp[0].ToString();}
+		else {txtMess.text=talkS.talk3Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(0.0f,0f,1.8f);
@@ -1043,18 +1041,18 @@ yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("TalkTwo");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk3Rus[1].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk3Esp[1].ToString();}
-		else {txtMess.text=taklkS.talk3Eng[1].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk3Rus[1].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk3Esp[1].ToString();}
+		else {txtMess.text=talkS.talk3Eng[1].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(3.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.5f);
 		manPistol.GetComponent<Animator>().SetTrigger("ShakeHand");
 		manPistol.GetComponent<Animator>().speed = 0.85f;
-		if(_currentLang==1){txtMess1.text=taklkS.talk3Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk3Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk3Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk3Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk3Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk3Eng[2].ToString();}
 		//---3 сообщение
 		yield return new WaitForSeconds(3.5f);
 		txtMess.text=string.Empty;
@@ -1069,9 +1067,9 @@ yield return new WaitForSeconds(0.5f);
 		//---8 сообщение
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk3Rus[3].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk3Esp[3].ToString();}
-		else {txtMess.text=taklkS.talk3Eng[3].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk3Rus[3].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk3Esp[3].ToString();}
+		else {txtMess.text=talkS.talk3Eng[3].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 //-----------------------------
@@ -1144,16 +1142,16 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk4Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk4Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk4Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk4Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk4Esp[0].ToString();}
+		else {txtMess.text=talkS.talk4Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -1171,22 +1169,22 @@ yield return new WaitForSeconds(0.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk4Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk4Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk4Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk4Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk4Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk4Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(5.5f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk4Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk4Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk4Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk4Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk4Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk4Eng[2].ToString();}
 		yield return new WaitForSeconds(0.5f);
 		yield return new WaitForSeconds(4.5f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("ShakeHand");
-		if(_currentLang==1){txtMess.text=taklkS.talk4Rus[3].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk4Esp[3].ToString();}
-		else {txtMess.text=taklkS.talk4Eng[3].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk4Rus[3].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk4Esp[3].ToString();}
+		else {txtMess.text=talkS.talk4Eng[3].ToString();}
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("Idle");yield return new WaitForSeconds(0.5f);
 //-----------------------------
@@ -1265,16 +1263,16 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk5Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk5Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk5Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk5Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk5Esp[0].ToString();}
+		else {txtMess.text=talkS.talk5Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -1287,22 +1285,22 @@ yield return new WaitForSeconds(0.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk5Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk5Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk5Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk5Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk5Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk5Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(5.5f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk5Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk5Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk5Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk5Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk5Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk5Eng[2].ToString();}
 		yield return new WaitForSeconds(0.5f);
 		yield return new WaitForSeconds(4.5f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("ShakeHand");
-		if(_currentLang==1){txtMess.text=taklkS.talk5Rus[3].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk5Esp[3].ToString();}
-		else {txtMess.text=taklkS.talk5Eng[3].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk5Rus[3].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk5Esp[3].ToString();}
+		else {txtMess.text=talkS.talk5Eng[3].ToString();}
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("Idle");yield return new WaitForSeconds(0.5f);
 //-----------------------------
@@ -1382,20 +1380,20 @@ yield return new WaitForSeconds(0.5f);
 
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		int carMissionCompleted = 0;
+		int failureLinesOffset = 0;
 		PlayerScript.currentMoney += 10000;
-		if(CarPlayerScript.MissionCarHealth<=0){carMissionCompleted = 5; PlayerScript.currentMoney -= 10000;}
+		if(CarPlayerScript.MissionCarHealth<=0){failureLinesOffset = 5; PlayerScript.currentMoney -= 10000;}
 
-		if(_currentLang==1){txtMess.text=taklkS.talk6Rus[0+carMissionCompleted].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk6Esp[0+carMissionCompleted].ToString();}
-		else {txtMess.text=taklkS.talk6Eng[0+carMissionCompleted].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk6Rus[0+failureLinesOffset].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk6Esp[0+failureLinesOffset].ToString();}
+		else {txtMess.text=talkS.talk6Eng[0+failureLinesOffset].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -1405,15 +1403,15 @@ yield return new WaitForSeconds(0.5f);
 //-----------------------------------------
 //---3 сообщение
 		yield return new WaitForSeconds(1.25f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk6Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk6Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk6Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk6Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk6Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk6Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(5.5f);
 		yield return new WaitForSeconds(0.5f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk6Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk6Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk6Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk6Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk6Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk6Eng[2].ToString();}
 		yield return new WaitForSeconds(5.0f);
 		urbanPoliceS.anim.SetTrigger("Shake");
 		//LOKK-------
@@ -1421,9 +1419,9 @@ yield return new WaitForSeconds(0.5f);
 		mainCamera.transform.position=cameraPoints[1].transform.position;
 		mainCamera.transform.LookAt(urbanPoliceS.transform);}
 		//LOKK-------
-		if(_currentLang==1){txtMess1.text=taklkS.talk6Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk6Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk6Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk6Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk6Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk6Eng[3].ToString();}
 		//---7 сообщение
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("ShakeHand");
@@ -1447,9 +1445,9 @@ yield return new WaitForSeconds(0.5f);
 		yield return new WaitForSeconds(2.0f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk6Rus[4].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk6Esp[4].ToString();}
-		else {txtMess.text=taklkS.talk6Eng[4].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk6Rus[4].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk6Esp[4].ToString();}
+		else {txtMess.text=talkS.talk6Eng[4].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 //-----------------------------
@@ -1533,7 +1531,7 @@ yield return new WaitForSeconds(0.5f);
 
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 //---------------
@@ -1541,9 +1539,9 @@ yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk7Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk7Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk7Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk7Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk7Esp[0].ToString();}
+		else {txtMess.text=talkS.talk7Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -1553,17 +1551,17 @@ yield return new WaitForSeconds(0.5f);
 //-----------------------------------------
 //---3 сообщение
 		yield return new WaitForSeconds(1.25f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk7Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk7Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk7Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk7Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk7Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk7Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(2.5f);
 		pS.animControll.SetTrigger ("TalkTwo");
 		yield return new WaitForSeconds(3.0f);
 		yield return new WaitForSeconds(0.5f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk7Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk7Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk7Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk7Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk7Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk7Eng[2].ToString();}
 		yield return new WaitForSeconds(5.0f);
 		urbanPoliceS.anim.SetTrigger("Shake");
 		//LOKK-------
@@ -1571,9 +1569,9 @@ yield return new WaitForSeconds(0.5f);
 		mainCamera.transform.position=cameraPoints[1].transform.position;
 		mainCamera.transform.LookAt(urbanPoliceS.transform);}
 		//LOKK-------
-		if(_currentLang==1){txtMess1.text=taklkS.talk7Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk7Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk7Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk7Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk7Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk7Eng[3].ToString();}
 		//---7 сообщение
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("ShakeHand");
@@ -1597,9 +1595,9 @@ yield return new WaitForSeconds(0.5f);
 		yield return new WaitForSeconds(2.0f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk7Rus[4].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk7Esp[4].ToString();}
-		else {txtMess.text=taklkS.talk7Eng[4].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk7Rus[4].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk7Esp[4].ToString();}
+		else {txtMess.text=talkS.talk7Eng[4].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 //-----------------------------
@@ -1667,15 +1665,15 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk8Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk8Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk8Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk8Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk8Esp[0].ToString();}
+		else {txtMess.text=talkS.talk8Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(2.2f);
 		pS.animControll.SetTrigger ("StrutWalk");
@@ -1687,17 +1685,17 @@ yield return new WaitForSeconds(0.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk8Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk8Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk8Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk8Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk8Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk8Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(5.0f);
 		pS.animControll.SetTrigger ("TalkOne");
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk8Rus[2].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk8Esp[2].ToString();}
-		else {txtMess.text=taklkS.talk8Eng[2].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk8Rus[2].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk8Esp[2].ToString();}
+		else {txtMess.text=talkS.talk8Eng[2].ToString();}
 		//---5 сообщение
 		yield return new WaitForSeconds(2.45f);
 		pS.animControll.SetTrigger ("TalkOne");
@@ -1706,18 +1704,18 @@ yield return new WaitForSeconds(0.5f);
 
 //---следующие сообщения-------------------
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk8Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk8Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk8Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk8Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk8Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk8Eng[3].ToString();}
 		//---6 сообщение
 		pS.animControll.SetTrigger ("TalkTwo");
 		yield return new WaitForSeconds(4.5f);
 		txtMess1.text=string.Empty;
 		//---8 сообщение
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk8Rus[4].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk8Esp[4].ToString();}
-		else {txtMess.text=taklkS.talk8Eng[4].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk8Rus[4].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk8Esp[4].ToString();}
+		else {txtMess.text=talkS.talk8Eng[4].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 		pS.animControll.SetTrigger ("Idle");
@@ -1854,16 +1852,16 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk9Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk9Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk9Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk9Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk9Esp[0].ToString();}
+		else {txtMess.text=talkS.talk9Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -1875,9 +1873,9 @@ yield return new WaitForSeconds(0.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(1.5f);
 		//---4 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk9Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk9Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk9Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk9Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk9Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk9Eng[1].ToString();}
 		//---5 сообщение
 		yield return new WaitForSeconds(3.0f);
 		urbanPoliceS.anim.SetTrigger("Shake");
@@ -1905,9 +1903,9 @@ yield return new WaitForSeconds(0.5f);
 		yield return new WaitForSeconds(3.5f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk9Rus[2].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk9Esp[2].ToString();}
-		else {txtMess.text=taklkS.talk9Eng[2].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk9Rus[2].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk9Esp[2].ToString();}
+		else {txtMess.text=talkS.talk9Eng[2].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 //-----------------------------
@@ -1988,16 +1986,16 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk10Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk10Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk10Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk10Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk10Esp[0].ToString();}
+		else {txtMess.text=talkS.talk10Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(0.0f,0f,1.8f);
@@ -2012,9 +2010,9 @@ yield return new WaitForSeconds(0.5f);
 		yield return new WaitForSeconds(0.25f);
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk10Rus[1].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk10Esp[1].ToString();}
-		else {txtMess.text=taklkS.talk10Eng[1].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk10Rus[1].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk10Esp[1].ToString();}
+		else {txtMess.text=talkS.talk10Eng[1].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.5f);
 ////////////
@@ -2091,15 +2089,15 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk11Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk11Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk11Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk11Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk11Esp[0].ToString();}
+		else {txtMess.text=talkS.talk11Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(2.2f);
 		pS.animControll.SetTrigger ("StrutWalk");
@@ -2111,9 +2109,9 @@ yield return new WaitForSeconds(0.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk11Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk11Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk11Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk11Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk11Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk11Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(2.0f);
 		urbanPoliceS.anim.SetTrigger("Kick");
@@ -2121,9 +2119,9 @@ yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("TalkOne");
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk11Rus[2].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk11Esp[2].ToString();}
-		else {txtMess.text=taklkS.talk11Eng[2].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk11Rus[2].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk11Esp[2].ToString();}
+		else {txtMess.text=talkS.talk11Eng[2].ToString();}
 		//---5 сообщение
 		yield return new WaitForSeconds(2.45f);
 		pS.animControll.SetTrigger ("TalkOne");
@@ -2131,18 +2129,18 @@ yield return new WaitForSeconds(0.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk11Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk11Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk11Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk11Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk11Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk11Eng[3].ToString();}
 		pS.animControll.SetTrigger ("TalkTwo");
 		yield return new WaitForSeconds(2.0f);
 		urbanPoliceS.anim.SetTrigger("Jab");
 		yield return new WaitForSeconds(3.0f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk11Rus[4].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk11Esp[4].ToString();}
-		else {txtMess.text=taklkS.talk11Eng[4].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk11Rus[4].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk11Esp[4].ToString();}
+		else {txtMess.text=talkS.talk11Eng[4].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 		pS.animControll.SetTrigger ("Idle");
@@ -2276,16 +2274,16 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk12Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk12Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk12Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk12Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk12Esp[0].ToString();}
+		else {txtMess.text=talkS.talk12Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -2295,21 +2293,21 @@ yield return new WaitForSeconds(0.5f);
 //-----------------------------------------
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk12Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk12Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk12Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk12Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk12Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk12Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(5.0f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk12Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk12Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk12Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk12Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk12Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk12Eng[2].ToString();}
 		yield return new WaitForSeconds(4.5f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("TalkOne");
-		if(_currentLang==1){txtMess.text=taklkS.talk12Rus[3].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk12Esp[3].ToString();}
-		else {txtMess.text=taklkS.talk12Eng[3].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk12Rus[3].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk12Esp[3].ToString();}
+		else {txtMess.text=talkS.talk12Eng[3].ToString();}
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("Idle");yield return new WaitForSeconds(0.5f);
 //-----------------------------
@@ -2384,18 +2382,18 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 		txtMess1.text=string.Empty;
 		//---------------
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		int carMissionCompleted = 0;
+		int failureLinesOffset = 0;
 		// If the car was destroyed, the 3000 paid on entry is taken back and the failure lines at
 		// offset 5 are shown.
-		if(CarPlayerScript.MissionCarHealth<=0){carMissionCompleted = 5; PlayerScript.currentMoney -= 3000;}
-		if(_currentLang==1){txtMess.text=taklkS.talk13Rus[0+carMissionCompleted].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk13Esp[0+carMissionCompleted].ToString();}
-		else {txtMess.text=taklkS.talk13Eng[0+carMissionCompleted].ToString();}
+		if(CarPlayerScript.MissionCarHealth<=0){failureLinesOffset = 5; PlayerScript.currentMoney -= 3000;}
+		if(_currentLang==1){txtMess.text=talkS.talk13Rus[0+failureLinesOffset].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk13Esp[0+failureLinesOffset].ToString();}
+		else {txtMess.text=talkS.talk13Eng[0+failureLinesOffset].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(2.2f);
 		pS.animControll.SetTrigger ("StrutWalk");
@@ -2407,27 +2405,27 @@ yield return new WaitForSeconds(0.5f);
 		txtMess.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk13Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk13Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk13Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk13Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk13Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk13Eng[1].ToString();}
 		//---4 сообщение
                 yield return new WaitForSeconds(2.0f);
 		urbanPoliceS.anim.SetTrigger("Kick");
 		yield return new WaitForSeconds(3.0f);
 		pS.animControll.SetTrigger ("TalkOne");
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk13Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk13Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk13Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk13Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk13Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk13Eng[2].ToString();}
 		
 		//---5 сообщение
 		yield return new WaitForSeconds(2.45f);
 		pS.animControll.SetTrigger ("TalkOne");
 		yield return new WaitForSeconds(2.55f);
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk13Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk13Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk13Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk13Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk13Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk13Eng[3].ToString();}
 		pS.animControll.SetTrigger ("TalkTwo");
 		yield return new WaitForSeconds(2.0f);
 		urbanPoliceS.anim.SetTrigger("Jab");
@@ -2435,9 +2433,9 @@ yield return new WaitForSeconds(0.5f);
 		//---6 сообщение
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.25f);
-		if(_currentLang==1){txtMess.text=taklkS.talk13Rus[4].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk13Esp[4].ToString();}
-		else {txtMess.text=taklkS.talk13Eng[4].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk13Rus[4].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk13Esp[4].ToString();}
+		else {txtMess.text=talkS.talk13Eng[4].ToString();}
 		//-----------
 		yield return new WaitForSeconds(2.5f);
 		pS.animControll.SetTrigger ("Idle");
@@ -2568,16 +2566,16 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk14Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk14Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk14Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk14Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk14Esp[0].ToString();}
+		else {txtMess.text=talkS.talk14Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -2587,21 +2585,21 @@ yield return new WaitForSeconds(0.5f);
 //-----------------------------------------
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk14Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk14Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk14Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk14Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk14Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk14Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(5.0f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk14Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk14Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk14Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk14Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk14Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk14Eng[2].ToString();}
 		yield return new WaitForSeconds(4.5f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("TalkOne");
-		if(_currentLang==1){txtMess.text=taklkS.talk14Rus[3].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk14Esp[3].ToString();}
-		else {txtMess.text=taklkS.talk14Eng[3].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk14Rus[3].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk14Esp[3].ToString();}
+		else {txtMess.text=talkS.talk14Eng[3].ToString();}
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("Idle");yield return new WaitForSeconds(0.5f);
 //-----------------------------
@@ -2680,16 +2678,16 @@ yield return new WaitForSeconds(0.5f);
 //Игрок и его сообщения--------------------
 		Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0];
 		Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1];
-		TalkigsScript taklkS = GetComponent<TalkigsScript>();
+		TalkigsScript talkS = GetComponent<TalkigsScript>();
 
 		txtMess1.text=string.Empty;
 		//---------------
 		pS.animControll.SetTrigger ("StrutWalk");
 		yield return new WaitForSeconds(0.25f);
 		//---1 сообщение
-		if(_currentLang==1){txtMess.text=taklkS.talk15Rus[0].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk15Esp[0].ToString();}
-		else {txtMess.text=taklkS.talk15Eng[0].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk15Rus[0].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk15Esp[0].ToString();}
+		else {txtMess.text=talkS.talk15Eng[0].ToString();}
 		//---2 сообщение
 		yield return new WaitForSeconds(1.45f);
 		pS.transform.position+=new Vector3(-1.8f,0.0f,0);
@@ -2699,9 +2697,9 @@ yield return new WaitForSeconds(0.5f);
 //-----------------------------------------
 		yield return new WaitForSeconds(0.25f);
 		//---3 сообщение
-		if(_currentLang==1){txtMess1.text=taklkS.talk15Rus[1].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk15Esp[1].ToString();}
-		else {txtMess1.text=taklkS.talk15Eng[1].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk15Rus[1].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk15Esp[1].ToString();}
+		else {txtMess1.text=talkS.talk15Eng[1].ToString();}
 		//---4 сообщение
 		yield return new WaitForSeconds(1.0f);
 		urbanPoliceS.anim.SetTrigger("Kick");
@@ -2709,20 +2707,20 @@ yield return new WaitForSeconds(0.5f);
 		//---5 сообщение
 		pS.animControll.SetTrigger ("TalkOne");
 		yield return new WaitForSeconds(2.0f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk15Rus[2].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk15Esp[2].ToString();}
-		else {txtMess1.text=taklkS.talk15Eng[2].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk15Rus[2].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk15Esp[2].ToString();}
+		else {txtMess1.text=talkS.talk15Eng[2].ToString();}
 		yield return new WaitForSeconds(5.0f);
 		//-------------------------------
-		if(_currentLang==1){txtMess1.text=taklkS.talk15Rus[3].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk15Esp[3].ToString();}
-		else {txtMess1.text=taklkS.talk15Eng[3].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk15Rus[3].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk15Esp[3].ToString();}
+		else {txtMess1.text=talkS.talk15Eng[3].ToString();}
 		yield return new WaitForSeconds(4.0f);
 		urbanPoliceS.anim.SetTrigger("Jab");
 		yield return new WaitForSeconds(2.0f);
-		if(_currentLang==1){txtMess1.text=taklkS.talk15Rus[4].ToString();}
-		else if(_currentLang==2){txtMess1.text=taklkS.talk15Esp[4].ToString();}
-		else {txtMess1.text=taklkS.talk15Eng[4].ToString();}
+		if(_currentLang==1){txtMess1.text=talkS.talk15Rus[4].ToString();}
+		else if(_currentLang==2){txtMess1.text=talkS.talk15Esp[4].ToString();}
+		else {txtMess1.text=talkS.talk15Eng[4].ToString();}
 		yield return new WaitForSeconds(4.0f);
 		urbanPoliceS.anim.SetTrigger("Kick");
 		yield return new WaitForSeconds(2.0f);
@@ -2730,9 +2728,9 @@ yield return new WaitForSeconds(0.5f);
 		txtMess1.text=string.Empty;
 		yield return new WaitForSeconds(0.5f);
 		pS.animControll.SetTrigger ("TalkOne");
-		if(_currentLang==1){txtMess.text=taklkS.talk15Rus[5].ToString();}
-		else if(_currentLang==2){txtMess.text=taklkS.talk15Esp[5].ToString();}
-		else {txtMess.text=taklkS.talk15Eng[5].ToString();}
+		if(_currentLang==1){txtMess.text=talkS.talk15Rus[5].ToString();}
+		else if(_currentLang==2){txtMess.text=talkS.talk15Esp[5].ToString();}
+		else {txtMess.text=talkS.talk15Eng[5].ToString();}
 		yield return new WaitForSeconds(1.5f);
 		pS.animControll.SetTrigger ("Idle");yield return new WaitForSeconds(0.5f);
 //-----------------------------
